@@ -1,0 +1,28 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using Common;
+using MESClassLibrary.BLL.Injection;
+using MESClassLibrary.Model;
+using MESClassLibrary.BLL.Excel;
+using MESClassLibrary.BLL.Log;
+
+namespace MESWebSite.Manage
+{
+    public class BadInjectionSearch : System.Web.UI.Page
+    {
+        protected HtmlForm form1;
+        protected Label lblMessage;
+        protected HtmlInputText UserID;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Request.Cookies["LoginUserInfo"] == null)
+            {
+                Response.Write("<script language=javascript>alert('您的登录信息已过期，请重新登录！');top.location.href='../Login.aspx';</script>");
+            }
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+using System.Web.Services;
+using MESClassLibrary.BLL.Injection;
+using MESClassLibrary.BLL.Log;
+using MESClassLibrary.Model;
+
+
+namespace MESWebSite.Manage
+{
+
+    public partial class InjectionDownRecord : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Request.Cookies["LoginUserInfo"] == null)
+            {
+                Response.Write("<script language=javascript>alert('您的登录信息已过期，请重新登录！');top.location.href='../Login.aspx';</script>");
+                return;
+            }
+        }
+
+        [WebMethod]
+        public static string GetDate(List<DownRecordVO> list)
+        {
+            try
+            {
+                InjectionDownRecordBLL b = new InjectionDownRecordBLL();
+
+
+                return "";
+            }
+            catch (Exception ex)
+            {
+                LogErrBLL.AddInfo(ex.ToString(), System.Reflection.MethodBase.GetCurrentMethod());
+                return "";
+            }
+        }
+
+    }
+}

@@ -1,0 +1,24 @@
+using MESClassLibrary.BLL.Log;
+using MESClassLibrary.BLL.BasicInfo;
+using MESClassLibrary.BLL.Injection;
+using MESClassLibrary.Class;
+using MESClassLibrary.EFModel;
+using MESClassLibrary.Model;
+using System;
+using System.Web;
+using System.Web.Services;
+
+namespace MESWebSite.Manage
+{
+    public partial class InjectionRecord: System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (Request.Cookies["LoginUserInfo"] == null)
+            {
+                Response.Write("<script language=javascript>alert('您的登录信息已过期，请重新登录！');top.location.href='../Login.aspx';</script>");
+                return;
+            }
+        }
+    }
+}

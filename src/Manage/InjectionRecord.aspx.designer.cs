@@ -1,0 +1,10 @@
+namespace MESWebSite.Manage
+{
+    public partial class InjectionRecord
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.Label lblMessage;
+        protected global::System.Web.UI.HtmlControls.HtmlInputText UserID;
+        protected global::System.Web.UI.HtmlControls.HtmlInputText PartNo;
+    }
+}

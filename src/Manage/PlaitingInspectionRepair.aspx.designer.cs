@@ -1,0 +1,8 @@
+namespace MESWebSite.Manage
+{
+    public partial class PlaitingInspectionRepair
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.HtmlControls.HtmlInputText UserID;
+    }
+}

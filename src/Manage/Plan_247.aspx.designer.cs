@@ -1,0 +1,15 @@
+namespace MESWebSite.Manage
+{
+    public partial class Plan_247
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::System.Web.UI.WebControls.Label lblMessage;
+
+        protected global::System.Web.UI.WebControls.Button ImportExcel;
+
+        protected global::System.Web.UI.HtmlControls.HtmlInputFile input01;
+
+        protected global::System.Web.UI.HtmlControls.HtmlInputText UserID;
+    }
+}
