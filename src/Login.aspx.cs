@@ -79,7 +79,7 @@ namespace MESWebSite
                     login["PassWord"] = _loginpassword;
                     login["RealName"] = HttpUtility.UrlEncode(dt.Rows[0]["RealName"].ToString().Trim(), System.Text.Encoding.UTF8);
                     Response.Cookies.Add(login);                                        
-                    Response.Redirect("Manage/index.aspx",false);
+                    Response.Redirect("Manage/Index.aspx",false);
                 }
                 else
                 {

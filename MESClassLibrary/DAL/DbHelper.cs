@@ -1,0 +1,73 @@
+using System.Collections.Generic;
+using System.Configuration;
+using System.Data;
+using System.Linq;
+using Dapper;
+using MySqlConnector;
+
+namespace MESClassLibrary.DAL
+{
+    /// <summary>
+    /// 数据访问: 打开 MariaDB 连接 (sql_mode MSSQL, 使 [方括号] 的 T-SQL 原样运行)
+    /// </summary>
+    public static class DbHelper
+    {
+        public static string ConnectionString = ConfigurationManager.ConnectionStrings["MES"]?.ConnectionString
+            ?? "Server=127.0.0.1;Database=MES;User ID=mes;Password=mes;GuidFormat=None;CharSet=utf8mb4";
+
+        public static MySqlConnection Open()
+        {
+            var conn = new MySqlConnection(ConnectionString);
+            conn.Open();
+            conn.Execute("SET SESSION sql_mode='MSSQL'");
+            return conn;
+        }
+
+        public static List<T> Query<T>(string sql, object param = null)
+        {
+            using (var conn = Open()) return conn.Query<T>(sql, param).ToList();
+        }
+
+        public static bool Execute(string sql, object param = null)
+        {
+            using (var conn = Open()) return conn.Execute(sql, param) > 0;
+        }
+
+        public static DataTable QueryTable(string sql, object param = null)
+        {
+            using (var conn = Open())
+            {
+                var dt = new DataTable();
+                dt.Load(conn.ExecuteReader(sql, param));
+                return dt;
+            }
+        }
+
+        /// <summary>
+        /// EasyUI datagrid: {"total":N,"rows":[...]}; where 为带参数的条件, page 从 1 开始
+        /// </summary>
+        public static string QueryGrid(string select, string fromWhere, string orderBy, object param, string page, string rows)
+        {
+            int p = int.TryParse(page, out p) && p > 1 ? p : 1;
+            int r = int.TryParse(rows, out r) && r > 0 ? r : 15;
+            var args = new DynamicParameters(param);
+            args.Add("skip", (p - 1) * r);
+            args.Add("take", r);
+            using (var conn = Open())
+            {
+                int total = conn.ExecuteScalar<int>("SELECT COUNT(*) " + fromWhere, args);
+                var dt = new DataTable();
+                dt.Load(conn.ExecuteReader("SELECT " + select + " " + fromWhere + " ORDER BY " + orderBy + " LIMIT @skip, @take", args));
+                return JSONTools.ScriptSerialize(new { total, rows = dt });
+            }
+        }
+
+        /// <summary>
+        /// EasyUI combobox: JSON 数组
+        /// </summary>
+        public static string QueryJson(string sql, object param = null)
+        {
+            return JSONTools.ScriptSerialize(QueryTable(sql, param));
+        }
+    }
+}

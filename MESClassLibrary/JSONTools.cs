@@ -1,0 +1,12 @@
+using Newtonsoft.Json;
+
+namespace MESClassLibrary
+{
+    public static class JSONTools
+    {
+        public static string ScriptSerialize(object obj)
+        {
+            return JsonConvert.SerializeObject(obj, new JsonSerializerSettings { DateFormatString = "yyyy-MM-dd HH:mm:ss" });
+        }
+    }
+}

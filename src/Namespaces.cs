@@ -1,0 +1,6 @@
+// Namespaces that the site's files import but that nothing fills.
+namespace Common { }
+namespace MESWebSite.WebDAL { }
+namespace MESClassLibrary.Class { }
+namespace MESClassLibrary.BLL.Excel { }
+namespace MESClassLibrary.EFModel { }

@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Text.RegularExpressions;
+using MESClassLibrary.DAL;
+using Dapper;
+
+namespace MESWebSite.Tests
+{
+    /// <summary>
+    /// The browser's side of the running site: login postback, handlers with the login cookie, page WebMethods, the database.
+    /// </summary>
+    public class Site
+    {
+        public static readonly string Base = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("MES_PORT") ?? "8080") + "/";
+        public const string AdminID = "6a1b3f1e-0c55-4d0e-9a3e-000000000001";
+        public readonly CookieContainer Cookies = new CookieContainer();
+        private readonly HttpClient client;
+
+        public Site()
+        {
+            client = new HttpClient(new HttpClientHandler { CookieContainer = Cookies, AllowAutoRedirect = false }) { BaseAddress = new Uri(Base) };
+        }
+
+        public static string Unique(string prefix) { return prefix + Guid.NewGuid().ToString("N").Substring(0, 8); }
+
+        /// <summary>Posts an ASP.NET form back to its page, with the page's view state.</summary>
+        public HttpResponseMessage PostBack(string page, Dictionary<string, string> fields)
+        {
+            var html = Get(page);
+            fields["__VIEWSTATE"] = Regex.Match(html, "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value;
+            return client.PostAsync(page, new FormUrlEncodedContent(fields)).Result;
+        }
+
+        public HttpResponseMessage Login(string user, string password)
+        {
+            return PostBack("Login.aspx", new Dictionary<string, string> { { "LoginName", user }, { "LoginPassword", password }, { "btnLogin", "登录" } });
+        }
+
+        public static Site Admin()
+        {
+            var site = new Site();
+            site.Login("admin", "admin123");
+            return site;
+        }
+
+        public string Get(string url) { return client.GetStringAsync(url).Result; }
+
+        /// <summary>Calls HttpHandlers/{handler}.ashx with method and form fields.</summary>
+        public string Handler(string handler, string method, object fields = null)
+        {
+            var form = new Dictionary<string, string> { { "method", method } };
+            if (fields != null)
+                foreach (var p in fields.GetType().GetProperties()) form[p.Name] = Convert.ToString(p.GetValue(fields));
+            return client.PostAsync("HttpHandlers/" + handler + ".ashx", new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        /// <summary>Calls a page [WebMethod] as a JSON POST; answers {"d":...}.</summary>
+        public string WebMethod(string pageMethod, string json)
+        {
+            return client.PostAsync("Manage/" + pageMethod, new StringContent(json, Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        public static T Scalar<T>(string sql, object param = null)
+        {
+            using (var conn = DbHelper.Open()) return conn.ExecuteScalar<T>(sql, param);
+        }
+
+        public static void Execute(string sql, object param = null) { DbHelper.Execute(sql, param); }
+    }
+}
