@@ -27,12 +27,12 @@ build() {
 
 start_db() {
   mkdir -p "$RUN"
-  if ! mariadb-admin ping --silent 2>/dev/null; then
+  if ! mariadb-admin ping --silent >/dev/null 2>&1; then
     mkdir -p /run/mysqld && chown mysql:mysql /run/mysqld
     [ -d /var/lib/mysql/mysql ] || mariadb-install-db --user=mysql >/dev/null
     mariadbd --user=mysql --bind-address=127.0.0.1 >"$RUN/mariadb.log" 2>&1 &
     STARTED+=($!)
-    for _ in $(seq 60); do mariadb-admin ping --silent 2>/dev/null && break; sleep 1; done
+    for _ in $(seq 60); do mariadb-admin ping --silent >/dev/null 2>&1 && break; sleep 1; done
   fi
   mariadb -e "CREATE USER IF NOT EXISTS 'mes'@'127.0.0.1' IDENTIFIED BY 'mes'; GRANT ALL ON MES.* TO 'mes'@'127.0.0.1';"
 }
