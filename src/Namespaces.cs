@@ -3,4 +3,5 @@ namespace Common { }
 namespace MESWebSite.WebDAL { }
 namespace MESClassLibrary.Class { }
 namespace MESClassLibrary.BLL.Excel { }
-namespace MESClassLibrary.EFModel { }
+namespace MESClassLibrary.Common { }
+namespace MESClassLibrary.BLL.Plastic { }

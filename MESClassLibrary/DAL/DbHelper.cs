@@ -44,6 +44,31 @@ namespace MESClassLibrary.DAL
         }
 
         /// <summary>
+        /// 新增: 表名即实体类名, 写入非空的属性
+        /// </summary>
+        public static bool Insert(object entity)
+        {
+            var cols = entity.GetType().GetProperties().Where(p => p.GetValue(entity) != null).Select(p => p.Name).ToList();
+            return Execute("INSERT INTO [" + entity.GetType().Name + "] ([" + string.Join("], [", cols) + "]) VALUES (@"
+                + string.Join(", @", cols) + ")", entity);
+        }
+
+        /// <summary>
+        /// 修改: 按主键 key 只写调用方设置了 (非空) 的属性
+        /// </summary>
+        public static bool Update(object entity, string key)
+        {
+            var sets = entity.GetType().GetProperties().Where(p => p.Name != key && p.GetValue(entity) != null)
+                .Select(p => "[" + p.Name + "] = @" + p.Name);
+            return Execute("UPDATE [" + entity.GetType().Name + "] SET " + string.Join(", ", sets) + " WHERE [" + key + "] = @" + key, entity);
+        }
+
+        public static bool Delete(object entity, string key)
+        {
+            return Execute("DELETE FROM [" + entity.GetType().Name + "] WHERE [" + key + "] = @" + key, entity);
+        }
+
+        /// <summary>
         /// EasyUI datagrid: {"total":N,"rows":[...]}; where 为带参数的条件, page 从 1 开始
         /// </summary>
         public static string QueryGrid(string select, string fromWhere, string orderBy, object param, string page, string rows)

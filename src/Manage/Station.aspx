@@ -1,0 +1,50 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="MESWebSite.Manage.Station" %>
+<!DOCTYPE html>
+<html>
+<head>
+    <meta charset="utf-8" />
+    <title>工位</title>
+    <link rel="stylesheet" href="../node_modules/jquery-easyui/css/easyui.css" />
+    <script src="../node_modules/jquery-easyui/js/jquery.min.js"></script>
+    <script src="../node_modules/jquery-easyui/js/jquery.easyui.min.js"></script>
+    <script src="../node_modules/jquery-easyui/locale/easyui-lang-zh_CN.js"></script>
+    <script src="../Scripts/mes.js"></script>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <asp:Label ID="lblMessage" runat="server" />
+        <input type="text" id="UserID" runat="server" style="display:none" />
+    </form>
+    <form id="q">
+        工位号: <input name="StationNo" />
+        产线: <input name="LineID" class="easyui-combobox" data-options="url:'../HttpHandlers/LineHandler.ashx?method=QueryForCombobox',valueField:'LineID',textField:'LineName'" />
+        <a href="javascript:void(0)" class="easyui-linkbutton" onclick="mesQuery()">查询</a>
+        <a href="javascript:void(0)" class="easyui-linkbutton" onclick="mesAdd()">新增</a>
+        <a href="javascript:void(0)" class="easyui-linkbutton" onclick="mesEdit()">修改</a>
+        <a href="javascript:void(0)" class="easyui-linkbutton" onclick="mesDel()">删除</a>
+    </form>
+    <table id="grid" class="easyui-datagrid" style="width:100%;height:460px" data-options="url:'../HttpHandlers/StationHandler.ashx',
+        queryParams:{method:'QueryList'},pagination:true,singleSelect:true,toolbar:'#q'">
+        <thead><tr>
+            <th data-options="field:'StationNo',width:120">工位号</th>
+            <th data-options="field:'LineName',width:120">产线</th>
+            <th data-options="field:'ChangeMould',width:120">换模次数</th>
+            <th data-options="field:'Des',width:200">描述</th>
+        </tr></thead>
+    </table>
+    <div id="dlg" class="easyui-dialog" title="工位" style="width:400px;padding:10px" data-options="closed:true,buttons:'#dlgButtons'">
+        <form id="f">
+            <input type="hidden" name="StationID" />
+            <p>产线: <input name="LineID" class="easyui-combobox" data-options="url:'../HttpHandlers/LineHandler.ashx?method=QueryForCombobox',valueField:'LineID',textField:'LineName'" /></p>
+            <p>工位号: <input name="StationNo" /></p>
+            <p>换模次数: <input name="time" /></p>
+            <p>描述: <input name="Des" /></p>
+        </form>
+    </div>
+    <div id="dlgButtons"><a href="javascript:void(0)" class="easyui-linkbutton" onclick="mesSave()">保存</a></div>
+    <script>
+        mes.handler = '../HttpHandlers/StationHandler.ashx'; mes.key = 'StationID'; mes.defaults = {"StationID": "0", "time": 0};
+        mes.map = function (row) { return { time: row.ChangeMould || 0 }; };
+    </script>
+</body>
+</html>

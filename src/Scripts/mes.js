@@ -1,0 +1,30 @@
+// Shared by the grid screens: datagrid #grid fed by the handler's QueryList with the query form #q,
+// edit dialog #dlg with form #f whose named inputs post to SaveInfo; mes.key names the key, mes.defaults a new row.
+var mes = { handler: '', key: '', defaults: {}, map: null };
+function mesForm(sel) {
+    var d = {};
+    $.each($(sel).serializeArray(), function (i, f) { d[f.name] = f.value; });
+    return d;
+}
+function mesQuery() { $('#grid').datagrid('load', $.extend({ method: 'QueryList' }, mesForm('#q'))); }
+function mesAdd() {
+    $('#f').form('clear').form('load', mes.defaults);
+    $('#dlg').dialog('open');
+}
+function mesEdit() {
+    var row = $('#grid').datagrid('getSelected');
+    if (!row) return;
+    $('#f').form('clear').form('load', $.extend({}, row, mes.map ? mes.map(row) : {}));
+    $('#dlg').dialog('open');
+}
+function mesAnswer(res) {
+    if (res == 'true') { $('#dlg').dialog('close'); mesQuery(); }
+    else $.messager.alert('提示', res == 'false' ? '操作失败' : res);
+}
+function mesSave() { $.post(mes.handler, $.extend({ method: 'SaveInfo' }, mesForm('#f')), mesAnswer); }
+function mesDel() {
+    var row = $('#grid').datagrid('getSelected'), d = { method: 'DelInfo' };
+    if (!row) return;
+    d[mes.key] = row[mes.key];
+    $.messager.confirm('提示', '确定删除?', function (ok) { if (ok) $.post(mes.handler, d, mesAnswer); });
+}
