@@ -8,5 +8,10 @@ namespace MESClassLibrary
         {
             return JsonConvert.SerializeObject(obj, new JsonSerializerSettings { DateFormatString = "yyyy-MM-dd HH:mm:ss" });
         }
+
+        public static string ToSerializer(this object obj)
+        {
+            return ScriptSerialize(obj);
+        }
     }
 }

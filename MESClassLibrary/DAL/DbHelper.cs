@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
@@ -85,6 +86,17 @@ namespace MESClassLibrary.DAL
                 dt.Load(conn.ExecuteReader("SELECT " + select + " " + fromWhere + " ORDER BY " + orderBy + " LIMIT @skip, @take", args));
                 return JSONTools.ScriptSerialize(new { total, rows = dt });
             }
+        }
+
+        /// <summary>
+        /// Excel 导出: 表头一行, 其后每行的各列文本 (空值为 "")
+        /// </summary>
+        public static List<List<string>> QueryExcel(string sql, object param, params string[] headers)
+        {
+            var list = new List<List<string>> { headers.ToList() };
+            foreach (DataRow row in QueryTable(sql, param).Rows)
+                list.Add(row.ItemArray.Select(v => v is DateTime ? ((DateTime)v).ToString("yyyy-MM-dd HH:mm:ss") : Convert.ToString(v)).ToList());
+            return list;
         }
 
         /// <summary>

@@ -18,9 +18,11 @@ function mesEdit() {
     $('#dlg').dialog('open');
 }
 function mesAnswer(res) {
-    if (res == 'true') { $('#dlg').dialog('close'); mesQuery(); }
+    // "true", a new row's ID (products) or {"IsSuccess":true} (car types)
+    if (res == 'true' || /^[0-9a-f-]{36}$/i.test(res) || res.indexOf('"IsSuccess":true') >= 0) { $('#dlg').dialog('close'); mesQuery(); }
     else $.messager.alert('提示', res == 'false' ? '操作失败' : res);
 }
+function mesExport(method) { location.href = mes.handler + '?' + $.param($.extend({ method: method }, mesForm('#q'))); }
 function mesSave() { $.post(mes.handler, $.extend({ method: 'SaveInfo' }, mesForm('#f')), mesAnswer); }
 function mesDel() {
     var row = $('#grid').datagrid('getSelected'), d = { method: 'DelInfo' };

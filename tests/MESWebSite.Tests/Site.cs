@@ -34,6 +34,19 @@ namespace MESWebSite.Tests
             return client.PostAsync(page, new FormUrlEncodedContent(fields)).Result;
         }
 
+        /// <summary>Posts a multipart form back to its page with one uploaded file.</summary>
+        public string PostBackFile(string page, Dictionary<string, string> fields, string fileField, string fileName, byte[] file)
+        {
+            var html = Get(page);
+            var form = new MultipartFormDataContent();
+            fields["__VIEWSTATE"] = Regex.Match(html, "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value;
+            foreach (var f in fields) form.Add(new StringContent(f.Value), f.Key);
+            form.Add(new ByteArrayContent(file), fileField, fileName);
+            return client.PostAsync(page, form).Result.Content.ReadAsStringAsync().Result;
+        }
+
+        public byte[] GetBytes(string url) { return client.GetByteArrayAsync(url).Result; }
+
         public HttpResponseMessage Login(string user, string password)
         {
             return PostBack("Login.aspx", new Dictionary<string, string> { { "LoginName", user }, { "LoginPassword", password }, { "btnLogin", "登录" } });

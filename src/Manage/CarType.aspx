@@ -1,0 +1,45 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="MESWebSite.Manage.CarType" %>
+<!DOCTYPE html>
+<html>
+<head>
+    <meta charset="utf-8" />
+    <title>车型</title>
+    <link rel="stylesheet" href="../node_modules/jquery-easyui/css/easyui.css" />
+    <script src="../node_modules/jquery-easyui/js/jquery.min.js"></script>
+    <script src="../node_modules/jquery-easyui/js/jquery.easyui.min.js"></script>
+    <script src="../node_modules/jquery-easyui/locale/easyui-lang-zh_CN.js"></script>
+    <script src="../Scripts/mes.js"></script>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <asp:Label ID="lblMessage" runat="server" />
+        <input type="text" id="UserID" runat="server" style="display:none" />
+    </form>
+    <form id="q">
+        车型名称: <input name="CarTypeName" />
+        制造商: <input name="ManufacturerID" class="easyui-combobox" data-options="url:'../HttpHandlers/ManufacturerHandler.ashx?method=MenufacturerCombo',valueField:'ID',textField:'ManufacturerName'" />
+        <a href="javascript:void(0)" class="easyui-linkbutton" onclick="mesQuery()">查询</a>
+        <a href="javascript:void(0)" class="easyui-linkbutton" onclick="mesAdd()">新增</a>
+        <a href="javascript:void(0)" class="easyui-linkbutton" onclick="mesEdit()">修改</a>
+        <a href="javascript:void(0)" class="easyui-linkbutton" onclick="mesDel()">删除</a>
+    </form>
+    <table id="grid" class="easyui-datagrid" style="width:100%;height:460px" data-options="url:'../HttpHandlers/CarTypeHandler.ashx',
+        queryParams:{method:'QueryList'},pagination:true,singleSelect:true,toolbar:'#q'">
+        <thead><tr>
+            <th data-options="field:'CarTypeName',width:120">车型名称</th>
+            <th data-options="field:'ManufacturerName',width:120">制造商</th>
+        </tr></thead>
+    </table>
+    <div id="dlg" class="easyui-dialog" title="车型" style="width:400px;padding:10px" data-options="closed:true,buttons:'#dlgButtons'">
+        <form id="f">
+            <input type="hidden" name="ID" />
+            <p>车型名称: <input name="CarTypeName" /></p>
+            <p>制造商: <input name="ManufacturerID" class="easyui-combobox" data-options="url:'../HttpHandlers/ManufacturerHandler.ashx?method=MenufacturerCombo',valueField:'ID',textField:'ManufacturerName'" /></p>
+        </form>
+    </div>
+    <div id="dlgButtons"><a href="javascript:void(0)" class="easyui-linkbutton" onclick="mesSave()">保存</a></div>
+    <script>
+        mes.handler = '../HttpHandlers/CarTypeHandler.ashx'; mes.key = 'ID'; mes.defaults = {"ID": "0"};
+    </script>
+</body>
+</html>
