@@ -1,12 +1,12 @@
-// Shared by the grid screens: datagrid #grid fed by the handler's QueryList with the query form #q,
+// Shared by the grid screens: datagrid #grid fed by the handler's mes.list (QueryList) with the query form #q,
 // edit dialog #dlg with form #f whose named inputs post to SaveInfo; mes.key names the key, mes.defaults a new row.
-var mes = { handler: '', key: '', defaults: {}, map: null };
+var mes = { handler: '', key: '', defaults: {}, map: null, list: 'QueryList' };
 function mesForm(sel) {
     var d = {};
     $.each($(sel).serializeArray(), function (i, f) { d[f.name] = f.value; });
     return d;
 }
-function mesQuery() { $('#grid').datagrid('load', $.extend({ method: 'QueryList' }, mesForm('#q'))); }
+function mesQuery() { $('#grid').datagrid('load', $.extend({ method: mes.list }, mesForm('#q'))); }
 function mesAdd() {
     $('#f').form('clear').form('load', mes.defaults);
     $('#dlg').dialog('open');

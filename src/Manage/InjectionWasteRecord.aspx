@@ -1,0 +1,51 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="MESWebSite.Manage.InjectionWasteRecord" %>
+<!DOCTYPE html>
+<html>
+<head>
+    <meta charset="utf-8" />
+    <title>注塑废料记录</title>
+    <link rel="stylesheet" href="../node_modules/jquery-easyui/css/easyui.css" />
+    <script src="../node_modules/jquery-easyui/js/jquery.min.js"></script>
+    <script src="../node_modules/jquery-easyui/js/jquery.easyui.min.js"></script>
+    <script src="../node_modules/jquery-easyui/locale/easyui-lang-zh_CN.js"></script>
+    <script src="../Scripts/mes.js"></script>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <asp:Label ID="lblMessage" runat="server" />
+        <input type="text" id="UserID" runat="server" style="display:none" />
+    </form>
+    <form id="q">
+        开始: <input name="StartTime" class="easyui-datetimebox" />
+        结束: <input name="EndTime" class="easyui-datetimebox" />
+        工位: <input name="StationID" class="easyui-combobox" data-options="url:'../HttpHandlers/StationHandler.ashx?method=QueryForCombobox',valueField:'StationID',textField:'StationNo'" />
+        <a href="javascript:void(0)" class="easyui-linkbutton" onclick="mesQuery()">查询</a>
+        <a href="javascript:void(0)" class="easyui-linkbutton" onclick="mesEdit()">修改</a>
+    </form>
+    <table id="grid" class="easyui-datagrid" style="width:100%;height:460px" data-options="url:'../HttpHandlers/InjectionWasteRecordHandler.ashx',
+        queryParams:{method:'QueryList'},pagination:true,singleSelect:true,toolbar:'#q'">
+        <thead><tr>
+            <th data-options="field:'CreateTime',width:150">时间</th>
+            <th data-options="field:'StationNo',width:120">工位</th>
+            <th data-options="field:'StockNo',width:120">存货编码</th>
+            <th data-options="field:'PartNo',width:120">零件号</th>
+            <th data-options="field:'Qty',width:120">数量</th>
+            <th data-options="field:'RealCycle',width:120">实际节拍</th>
+            <th data-options="field:'JK_Weight',width:120">浇口重量</th>
+            <th data-options="field:'Waste_Weight',width:120">废料重量</th>
+        </tr></thead>
+    </table>
+    <div id="dlg" class="easyui-dialog" title="注塑废料记录" style="width:400px;padding:10px" data-options="closed:true,buttons:'#dlgButtons'">
+        <form id="f">
+            <input type="hidden" name="ID" />
+            <p>实际节拍: <input name="RealCycle" /></p>
+            <p>浇口重量: <input name="JK_Weight" /></p>
+            <p>废料重量: <input name="Waste_Weight" /></p>
+        </form>
+    </div>
+    <div id="dlgButtons"><a href="javascript:void(0)" class="easyui-linkbutton" onclick="mesSave()">保存</a></div>
+    <script>
+        mes.handler = '../HttpHandlers/InjectionWasteRecordHandler.ashx'; mes.key = 'ID'; mes.defaults = {"ID": "0"};
+    </script>
+</body>
+</html>
