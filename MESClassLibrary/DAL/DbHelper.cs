@@ -100,6 +100,31 @@ namespace MESClassLibrary.DAL
         }
 
         /// <summary>
+        /// 日报表的时间段: 该日 0 点到次日 0 点; 月报表: 该月 1 日 0 点到下月 1 日 0 点
+        /// </summary>
+        public static object Day(string date)
+        {
+            DateTime from = DateTime.Parse(date).Date;
+            return new { from, to = from.AddDays(1) };
+        }
+
+        public static object Month(string date)
+        {
+            DateTime d = DateTime.Parse(date), from = new DateTime(d.Year, d.Month, 1);
+            return new { from, to = from.AddMonths(1) };
+        }
+
+        /// <summary>
+        /// 柱状图: 每行第一列为类目, 第二列为值
+        /// </summary>
+        public static Model.EcharBarModel QueryBar(string sql, object param, string text, string subtext)
+        {
+            var rows = QueryTable(sql, param).Rows.Cast<DataRow>().ToList();
+            return new Model.EcharBarModel { text = text, subtext = subtext, categories = rows.Select(r => Convert.ToString(r[0])).ToList(),
+                data = rows.Select(r => Convert.ToString(r[1])).ToList() };
+        }
+
+        /// <summary>
         /// EasyUI combobox: JSON 数组
         /// </summary>
         public static string QueryJson(string sql, object param = null)

@@ -30,3 +30,16 @@ function mesDel() {
     d[mes.key] = row[mes.key];
     $.messager.confirm('提示', '确定删除?', function (ok) { if (ok) $.post(mes.handler, d, mesAnswer); });
 }
+// Report screens: a page [WebMethod] answers {"d":"<json>"}; mesReport fills #grid (and #chart from GetBarDate) with the form #q.
+function mesCall(method, data, done) {
+    $.ajax({ type: 'POST', url: location.pathname.split('/').pop() + '/' + method, data: JSON.stringify(data),
+        contentType: 'application/json; charset=utf-8', dataType: 'json', success: function (r) { done(r.d ? JSON.parse(r.d) : []); } });
+}
+function mesReport() {
+    var q = mesForm('#q');
+    mesCall('GetDate', q, function (rows) { $('#grid').datagrid('loadData', rows); });
+    if ($('#chart').length) mesCall('GetBarDate', q, function (m) {
+        echarts.init($('#chart')[0]).setOption({ title: { text: m.text, subtext: m.subtext }, tooltip: {},
+            xAxis: { data: m.categories }, yAxis: {}, series: [{ type: 'bar', data: m.data }] });
+    });
+}

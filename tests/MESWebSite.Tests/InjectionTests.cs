@@ -81,7 +81,7 @@ namespace MESWebSite.Tests
             Assert.Contains("\"total\":2", list);
             Assert.Contains("\"StartTime\":\"2026-03-01 09:00:00\",\"EndTime\":\"2026-03-01 10:00:00\",\"DownType\":\"待料\"", list);
             Assert.Equal("false", site.Handler("InjectionDownRecordHandler", "updateRecord", new { DownRecordID = "none", datalistBill = segments }));
-            Assert.Equal("{\"d\":\"\"}", site.WebMethod("InjectionDownRecord.aspx/GetDate", "{\"list\":[]}"));
+            Assert.Equal("", site.WebMethod("InjectionDownRecord.aspx/GetDate", "{\"list\":[]}"));
         }
 
         [Fact]

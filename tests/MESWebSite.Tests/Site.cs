@@ -47,6 +47,14 @@ namespace MESWebSite.Tests
 
         public byte[] GetBytes(string url) { return client.GetByteArrayAsync(url).Result; }
 
+        /// <summary>The first sheet of an xlsx export.</summary>
+        public NPOI.SS.UserModel.ISheet Sheet(string url)
+        {
+            return new NPOI.XSSF.UserModel.XSSFWorkbook(new System.IO.MemoryStream(GetBytes(url))).GetSheetAt(0);
+        }
+
+        public static string Cell(NPOI.SS.UserModel.ISheet sheet, int row, int col) { return sheet.GetRow(row).GetCell(col).StringCellValue; }
+
         public HttpResponseMessage Login(string user, string password)
         {
             return PostBack("Login.aspx", new Dictionary<string, string> { { "LoginName", user }, { "LoginPassword", password }, { "btnLogin", "登录" } });
@@ -70,10 +78,11 @@ namespace MESWebSite.Tests
             return client.PostAsync("HttpHandlers/" + handler + ".ashx", new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
         }
 
-        /// <summary>Calls a page [WebMethod] as a JSON POST; answers {"d":...}.</summary>
+        /// <summary>Calls a page [WebMethod] as a JSON POST and answers the string in its {"d":...}.</summary>
         public string WebMethod(string pageMethod, string json)
         {
-            return client.PostAsync("Manage/" + pageMethod, new StringContent(json, Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
+            var answer = client.PostAsync("Manage/" + pageMethod, new StringContent(json, Encoding.UTF8, "application/json")).Result;
+            return (string)Newtonsoft.Json.Linq.JObject.Parse(answer.Content.ReadAsStringAsync().Result)["d"];
         }
 
         public static T Scalar<T>(string sql, object param = null)
