@@ -328,14 +328,14 @@ namespace MESWebSite.Manage
 
             List<string> tempAreas = new List<string>();
 
-            foreach (tb_InspectResult model in resutlList)
+            foreach (tb_InspectResult item in resutlList)
             {
-                if (string.IsNullOrWhiteSpace(model.damnPosition))
+                if (string.IsNullOrWhiteSpace(item.damnPosition))
                 {
                     continue;
                 }
 
-                String[] temp = model.damnPosition.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+                String[] temp = item.damnPosition.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
 
                 if (temp.Length == 0)
                 {
