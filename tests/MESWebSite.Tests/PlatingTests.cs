@@ -82,7 +82,7 @@ namespace MESWebSite.Tests
             Assert.Contains("\"InspectTimes\":\"2\",\"inspectResult\":\"合格\"", list);
             Assert.DoesNotContain("抛光", list);
             var sheet = site.Sheet("HttpHandlers/PlaitingInspectionRepairHandler.ashx?method=QueryExcel&StartTime=2026-09-05&EndTime=2026-09-06&inspectResult=合格");
-            Assert.Equal(code, Site.Cell(sheet, 1, 0));
+            Assert.Contains(code + "|A侧|上支架|" + product + "|2|合格", string.Join(";", Site.Rows(sheet)));
         }
 
         [Fact]

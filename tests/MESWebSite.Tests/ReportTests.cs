@@ -31,20 +31,9 @@ namespace MESWebSite.Tests
 
             var day = site.Sheet("HttpHandlers/InjectionDownDayHandler.ashx?method=QueryExcel&StartTime=2026-02-11");
             Assert.Equal("停机时长(分钟)", Site.Cell(day, 0, 2));
-            Assert.Contains(no + "|维修|60.0", string.Join(";", Rows(day)));
-            Assert.Contains(no + "|维修|150.0", string.Join(";", Rows(site.Sheet("HttpHandlers/InjectionDownMonthHandler.ashx?method=QueryExcel&StartTime=2026-02-01"))));
-            Assert.Contains(no + "|维修|2", string.Join(";", Rows(site.Sheet("HttpHandlers/InjectionDownMonthTimesHandler.ashx?method=QueryExcel&StartTime=2026-02-01"))));
-        }
-
-        private static System.Collections.Generic.IEnumerable<string> Rows(NPOI.SS.UserModel.ISheet sheet)
-        {
-            for (int i = 0; i <= sheet.LastRowNum; i++)
-            {
-                var row = sheet.GetRow(i);
-                var cells = new System.Collections.Generic.List<string>();
-                for (int j = 0; j < row.LastCellNum; j++) cells.Add(row.GetCell(j).StringCellValue);
-                yield return string.Join("|", cells);
-            }
+            Assert.Contains(no + "|维修|60.0", string.Join(";", Site.Rows(day)));
+            Assert.Contains(no + "|维修|150.0", string.Join(";", Site.Rows(site.Sheet("HttpHandlers/InjectionDownMonthHandler.ashx?method=QueryExcel&StartTime=2026-02-01"))));
+            Assert.Contains(no + "|维修|2", string.Join(";", Site.Rows(site.Sheet("HttpHandlers/InjectionDownMonthTimesHandler.ashx?method=QueryExcel&StartTime=2026-02-01"))));
         }
 
         [Fact]
@@ -81,8 +70,8 @@ namespace MESWebSite.Tests
             Assert.Contains("\"" + no + "\"", bar);
             Assert.Contains("\"80.00\"", bar);
             Assert.Contains("\"" + no + "\"", site.WebMethod("MaterialAvailabilityMonth.aspx/GetBarDate", "{\"StartTime\":\"2026-02-01\"}"));
-            Assert.Contains(no + "|10|1000|170|50|81.97", string.Join(";", Rows(site.Sheet("HttpHandlers/MaterialAvailabilityMonthHandler.ashx?method=QueryExcel&StartTime=2026-02-01"))));
-            Assert.Contains(no + "|4|400|70|30|80.00", string.Join(";", Rows(site.Sheet("HttpHandlers/MaterialAvailabilityDayHandler.ashx?method=QueryExcel&StartTime=2026-02-16"))));
+            Assert.Contains(no + "|10|1000|170|50|81.97", string.Join(";", Site.Rows(site.Sheet("HttpHandlers/MaterialAvailabilityMonthHandler.ashx?method=QueryExcel&StartTime=2026-02-01"))));
+            Assert.Contains(no + "|4|400|70|30|80.00", string.Join(";", Site.Rows(site.Sheet("HttpHandlers/MaterialAvailabilityDayHandler.ashx?method=QueryExcel&StartTime=2026-02-16"))));
         }
 
         [Fact]
@@ -99,8 +88,8 @@ namespace MESWebSite.Tests
             Assert.Contains("\"data\":[", site.WebMethod("QualifiedMonth.aspx/GetBarDate", "{\"StartTime\":\"2026-06-01\"}"));
             Assert.Contains("90.00", site.WebMethod("QualifiedDay.aspx/GetBarDate", "{\"StartTime\":\"2026-06-03\"}"));
             Assert.Contains("90.00", site.WebMethod("QualifiedMonth.aspx/GetDate", "{\"StartTime\":\"2026-06-30\"}"));
-            Assert.Contains(no + "|300|30|90.00", string.Join(";", Rows(site.Sheet("HttpHandlers/QualifiedDayHandler.ashx?method=QueryExcel&StartTime=2026-06-03"))));
-            Assert.Contains(no + "|300|30|90.00", string.Join(";", Rows(site.Sheet("HttpHandlers/QualifiedMonthHandler.ashx?method=QueryExcel&StartTime=2026-06-03"))));
+            Assert.Contains(no + "|300|30|90.00", string.Join(";", Site.Rows(site.Sheet("HttpHandlers/QualifiedDayHandler.ashx?method=QueryExcel&StartTime=2026-06-03"))));
+            Assert.Contains(no + "|300|30|90.00", string.Join(";", Site.Rows(site.Sheet("HttpHandlers/QualifiedMonthHandler.ashx?method=QueryExcel&StartTime=2026-06-03"))));
         }
 
         [Fact]
@@ -110,7 +99,7 @@ namespace MESWebSite.Tests
             Site.Execute("INSERT INTO tb_Product (ProductID, StockNo, ProductName) VALUES (UUID(), @stock, '前保险杠');"
                 + " INSERT INTO tb_Product_Injection_w (ID, StationID, StockNo, Qty, CreateTime) VALUES (UUID(), @station, @stock, 12, '2026-07-01 10:00:00')", new { stock, station });
             Assert.Contains("\"ProductName\":\"前保险杠\",\"Qty\":12", site.WebMethod("ProductionRecords.aspx/GetDate", "{\"StartTime\":\"2026-07-01 00:00:00\",\"EndTime\":\"2026-07-01 23:59:59\"}"));
-            Assert.Contains(no + "|" + stock, string.Join(";", Rows(site.Sheet("HttpHandlers/ProductionRecordsHandler.ashx?method=QueryExcel&StartTime=2026-07-01&EndTime=2026-07-02"))));
+            Assert.Contains(no + "|" + stock, string.Join(";", Site.Rows(site.Sheet("HttpHandlers/ProductionRecordsHandler.ashx?method=QueryExcel&StartTime=2026-07-01&EndTime=2026-07-02"))));
         }
     }
 }

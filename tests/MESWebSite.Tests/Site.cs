@@ -53,6 +53,18 @@ namespace MESWebSite.Tests
             return new NPOI.XSSF.UserModel.XSSFWorkbook(new System.IO.MemoryStream(GetBytes(url))).GetSheetAt(0);
         }
 
+        /// <summary>Each row of a sheet as its cells joined by "|".</summary>
+        public static System.Collections.Generic.IEnumerable<string> Rows(NPOI.SS.UserModel.ISheet sheet)
+        {
+            for (int i = 0; i <= sheet.LastRowNum; i++)
+            {
+                var row = sheet.GetRow(i);
+                var cells = new System.Collections.Generic.List<string>();
+                for (int j = 0; j < row.LastCellNum; j++) cells.Add(row.GetCell(j).StringCellValue);
+                yield return string.Join("|", cells);
+            }
+        }
+
         public static string Cell(NPOI.SS.UserModel.ISheet sheet, int row, int col) { return sheet.GetRow(row).GetCell(col).StringCellValue; }
 
         public HttpResponseMessage Login(string user, string password)
