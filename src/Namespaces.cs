@@ -5,5 +5,4 @@ namespace MESClassLibrary.Class { }
 namespace MESClassLibrary.BLL.Excel { }
 namespace MESClassLibrary.Common { }
 namespace MESClassLibrary.BLL.Plastic { }
-namespace MESClassLibrary.BLL.Keep { }
 namespace MESClassLibrary.Model.Keep { }

@@ -125,6 +125,29 @@ namespace MESClassLibrary.DAL
         }
 
         /// <summary>
+        /// 逐项结果: JSON 数组 [{"ID":"检查项ID","Result":"结果"}], 每项执行一次 sql (参数 ID, Result 及 param 的属性)
+        /// </summary>
+        public static bool ExecuteItems(string sql, string items, object param)
+        {
+            var list = Newtonsoft.Json.JsonConvert.DeserializeObject<List<Dictionary<string, string>>>(items ?? "");
+            if (list == null || list.Count == 0) return false;
+            using (var conn = Open())
+            using (var tran = conn.BeginTransaction())
+            {
+                foreach (var item in list)
+                {
+                    var args = new DynamicParameters(param);
+                    args.Add("NewID", Guid.NewGuid().ToString());
+                    args.Add("ID", item["ID"]);
+                    args.Add("Result", item["Result"]);
+                    if (conn.Execute(sql, args, tran) == 0) return false;
+                }
+                tran.Commit();
+                return true;
+            }
+        }
+
+        /// <summary>
         /// EasyUI combobox: JSON 数组
         /// </summary>
         public static string QueryJson(string sql, object param = null)

@@ -43,3 +43,14 @@ function mesReport() {
             xAxis: { data: m.categories }, yAxis: {}, series: [{ type: 'bar', data: m.data }] });
     });
 }
+// Check sheets: one row per item with a result box; the answer posts as [{"ID":..,"Result":..}].
+function mesItems(rows, label) {
+    $('#items').empty();
+    $.each(rows, function (i, r) {
+        $('<tr><td></td><td><input class="result" /></td></tr>').attr('data-id', r.ID).appendTo('#items')
+            .find('td:first').text(r[label]).end().find('input').val(r.Result || '');
+    });
+}
+function mesResults() {
+    return JSON.stringify($('#items tr').map(function () { return { ID: $(this).attr('data-id'), Result: $(this).find('input').val() }; }).get());
+}
