@@ -47,7 +47,7 @@ load_db() {
 }
 
 start_site() {
-  mkdir -p "$RUN/nginx"
+  mkdir -p "$RUN/nginx" "$ROOT/src/images" "$ROOT/src/video"
   cp /usr/lib/mono/4.5/fastcgi-mono-server4.exe "$RUN/"
   sed 's#</configuration>#<runtime><legacyUnhandledExceptionPolicy enabled="1"/></runtime></configuration>#' \
     /usr/lib/mono/4.5/fastcgi-mono-server4.exe.config >"$RUN/fastcgi-mono-server4.exe.config"

@@ -6,3 +6,4 @@ namespace MESClassLibrary.BLL.Excel { }
 namespace MESClassLibrary.Common { }
 namespace MESClassLibrary.BLL.Plastic { }
 namespace MESClassLibrary.Model.Keep { }
+namespace MESClassLibrary.BLL.ZP { }

@@ -148,6 +148,14 @@ namespace MESClassLibrary.DAL
         }
 
         /// <summary>
+        /// 日期条件 "yyyy-MM-dd HH:mm:ss"; 处理程序给空日期加上时分秒时不作条件
+        /// </summary>
+        public static bool Bound(string time, out DateTime value)
+        {
+            return DateTime.TryParseExact((time ?? "").Trim(), "yyyy-MM-dd HH:mm:ss", null, System.Globalization.DateTimeStyles.None, out value);
+        }
+
+        /// <summary>
         /// EasyUI combobox: JSON 数组
         /// </summary>
         public static string QueryJson(string sql, object param = null)

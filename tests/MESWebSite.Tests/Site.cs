@@ -45,6 +45,14 @@ namespace MESWebSite.Tests
             return client.PostAsync(page, form).Result.Content.ReadAsStringAsync().Result;
         }
 
+        /// <summary>Posts one file to a handler, as a FormData upload does.</summary>
+        public string Upload(string handler, string field, string fileName, byte[] file)
+        {
+            var form = new MultipartFormDataContent();
+            form.Add(new ByteArrayContent(file), field, fileName);
+            return client.PostAsync("HttpHandlers/" + handler + ".ashx", form).Result.Content.ReadAsStringAsync().Result;
+        }
+
         public byte[] GetBytes(string url) { return client.GetByteArrayAsync(url).Result; }
 
         /// <summary>The first sheet of an xlsx export.</summary>
@@ -85,7 +93,9 @@ namespace MESWebSite.Tests
         public string Handler(string handler, string method, object fields = null)
         {
             var form = new Dictionary<string, string> { { "method", method } };
-            if (fields != null)
+            if (fields is Dictionary<string, string>)
+                foreach (var f in (Dictionary<string, string>)fields) form[f.Key] = f.Value;
+            else if (fields != null)
                 foreach (var p in fields.GetType().GetProperties()) form[p.Name] = Convert.ToString(p.GetValue(fields));
             return client.PostAsync("HttpHandlers/" + handler + ".ashx", new FormUrlEncodedContent(form)).Result.Content.ReadAsStringAsync().Result;
         }
@@ -94,7 +104,8 @@ namespace MESWebSite.Tests
         public string WebMethod(string pageMethod, string json)
         {
             var answer = client.PostAsync("Manage/" + pageMethod, new StringContent(json, Encoding.UTF8, "application/json")).Result;
-            return (string)Newtonsoft.Json.Linq.JObject.Parse(answer.Content.ReadAsStringAsync().Result)["d"];
+            var d = Newtonsoft.Json.Linq.JObject.Parse(answer.Content.ReadAsStringAsync().Result)["d"];
+            return d.Type == Newtonsoft.Json.Linq.JTokenType.String ? (string)d : d.ToString(Newtonsoft.Json.Formatting.None);
         }
 
         public static T Scalar<T>(string sql, object param = null)

@@ -55,14 +55,9 @@ namespace MESClassLibrary.BLL.Keep
             string where = "FROM tb_KeepPlan p LEFT JOIN tb_KeepLevel l ON l.ID = p.KeepLevelID LEFT JOIN tb_Device d ON d.ID = p.DeviceID WHERE 1=1";
             if (!string.IsNullOrEmpty(deviceID)) where += " AND p.DeviceID = @deviceID";
             if (!string.IsNullOrEmpty(keepLevelID)) where += " AND p.KeepLevelID = @keepLevelID";
-            if (Bound(startTime, out start)) where += " AND p.KeepDay >= @start";
-            if (Bound(endTime, out end)) where += " AND p.KeepDay <= @end";
+            if (DbHelper.Bound(startTime, out start)) where += " AND p.KeepDay >= @start";
+            if (DbHelper.Bound(endTime, out end)) where += " AND p.KeepDay <= @end";
             return DbHelper.QueryGrid("p.*, l.KeepLevelName, d.DeviceName", where, "p.KeepDay DESC", new { deviceID, keepLevelID, start, end }, page, rows);
-        }
-
-        private static bool Bound(string time, out System.DateTime value)
-        {
-            return System.DateTime.TryParseExact((time ?? "").Trim(), "yyyy-MM-dd HH:mm:ss", null, System.Globalization.DateTimeStyles.None, out value);
         }
 
         public bool AddInfo(tb_KeepPlan md) { return DbHelper.Insert(md); }
