@@ -44,7 +44,7 @@
     <div id="dlgButtons"><a href="javascript:void(0)" class="easyui-linkbutton" onclick="mesSave()">保存</a></div>
     <script>
         mes.handler = '../HttpHandlers/FiveScreenLastHandler.ashx'; mes.key = 'ID'; mes.defaults = {"ID": "0"};
-        $('#f .combobox-f').combobox({ onSelect: function (s) { $('#f [name=StationNo]').val(s.StationNo); } });
+        $(function () { $('#f .combobox-f').combobox({ onSelect: function (s) { $('#f [name=StationNo]').val(s.StationNo); } }); });
     </script>
 </body>
 </html>

@@ -50,8 +50,8 @@
     <div id="dlg" class="easyui-dialog" title="注塑计划" style="width:400px;padding:10px" data-options="closed:true,buttons:'#dlgButtons'">
         <form id="f">
             <input type="hidden" name="InjectionPlanID" />
-            <p>工位: <input name="StationID" class="easyui-combobox" data-options="url:'../HttpHandlers/StationHandler.ashx?method=QueryForCombobox',valueField:'StationID',textField:'StationNo'" /></p>
-            <p>存货编码: <input name="StockNo" /></p>
+            <p>工位: <input name="StationID" class="easyui-combobox" data-options="url:'../HttpHandlers/StationHandler.ashx?method=QueryForComboboxByLineID',valueField:'StationID',textField:'StationNo'" /></p>
+            <p>存货编码: <input name="StockNo" class="easyui-combobox" data-options="url:'../HttpHandlers/PlasticHandler.ashx?method=QueryForCombobox',valueField:'StockNo',textField:'StockNo'" /></p>
             <p>零件号: <input name="PartNo" /></p>
             <p>计划数: <input name="PlanCount" /></p>
             <p>开始时间: <input name="BeginTime" class="easyui-datetimebox" /></p>
@@ -75,6 +75,11 @@
     <div id="dlgwButtons"><a href="javascript:void(0)" class="easyui-linkbutton" onclick="saveWeights()">保存</a></div>
     <script>
         mes.handler = '../HttpHandlers/InjectionPlanHandler.ashx'; mes.key = 'InjectionPlanID'; mes.defaults = {"InjectionPlanID": "0"};
+        $(function () {
+            $('#f .combobox-f').eq(0).combobox({ onSelect: function (s) {
+                $('#f .combobox-f').eq(1).combobox('reload', '../HttpHandlers/PlasticHandler.ashx?method=QueryForCombobox&StationID=' + s.StationID); } });
+            $('#f .combobox-f').eq(1).combobox({ onSelect: function (p) { $('#f [name=PartNo]').val(p.PartNo); } });
+        });
         function history() { $('#grid').datagrid('load', $.extend({ method: 'QueryListALL' }, mesForm('#q'))); }
         function planTimes() {
             var f = mesForm('#f');

@@ -43,7 +43,7 @@
             <p>工位: <input name="StationID" class="easyui-combobox" data-options="url:'../HttpHandlers/StationHandler.ashx?method=QueryForCombobox',valueField:'StationID',textField:'StationNo'" /></p>
             <p>班次: <input name="workClass" /></p>
             <p>日期: <input name="RecordDate" class="easyui-datetimebox" /></p>
-            <p>存货编码: <input name="StockNo" /></p>
+            <p>存货编码: <input name="StockNo" class="easyui-combobox" data-options="url:'../HttpHandlers/ProductHandler.ashx?method=GetComboboxDataForStockNo',valueField:'StockNo',textField:'StockNo'" /></p>
             <p>零件号: <input name="PartNo" /></p>
             <p>浇口重量: <input name="JK_Weight" /></p>
             <p>废料重量: <input name="Waste_Weight" /></p>

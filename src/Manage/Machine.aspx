@@ -16,7 +16,7 @@
         <input type="text" id="UserID" runat="server" style="display:none" />
     </form>
     <form id="q">
-        机台号: <input name="MachineNo" />
+        机台号: <input name="MachineNo" class="easyui-combobox" data-options="url:'../HttpHandlers/MachineHandler.ashx?method=QueryForCombobox',valueField:'MachineNo',textField:'MachineNo'" />
         <a href="javascript:void(0)" class="easyui-linkbutton" onclick="mesQuery()">查询</a>
         <a href="javascript:void(0)" class="easyui-linkbutton" onclick="mesAdd()">新增</a>
         <a href="javascript:void(0)" class="easyui-linkbutton" onclick="mesEdit()">修改</a>

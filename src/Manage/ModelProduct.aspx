@@ -36,7 +36,7 @@
         <form id="f">
             <input type="hidden" name="ID" />
             <p>产品: <input name="ProductID" class="easyui-combobox" data-options="url:'../HttpHandlers/ProductHandler.ashx?method=GetComboboxProductAll',valueField:'ProductID',textField:'ProductName'" /></p>
-            <p>模具: <input name="ModelID" class="easyui-combobox" data-options="url:'../HttpHandlers/ModelInfoHandler.ashx?method=GetComboboxDataForModelNo',valueField:'ID',textField:'ModelNo'" /></p>
+            <p>模具: <input name="ModelID" class="easyui-combobox" data-options="url:'../HttpHandlers/ModelInfoHandler.ashx?method=QueryForCombobox',valueField:'ID',textField:'ModelNo'" /></p>
         </form>
     </div>
     <div id="dlgButtons"><a href="javascript:void(0)" class="easyui-linkbutton" onclick="mesSave()">保存</a></div>

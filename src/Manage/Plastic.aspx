@@ -40,7 +40,7 @@
     <div id="dlg" class="easyui-dialog" title="注塑件设置" style="width:400px;padding:10px" data-options="closed:true,buttons:'#dlgButtons'">
         <form id="f">
             <input type="hidden" name="ID" />
-            <p>存货编码: <input name="StockNo" /></p>
+            <p>存货编码: <input name="StockNo" class="easyui-combobox" data-options="url:'../HttpHandlers/ProductHandler.ashx?method=GetComboboxProduct2',valueField:'StockNo',textField:'StockNo'" /></p>
             <p>零件号: <input name="PartNo" /></p>
             <p>工位: <input name="StationID" class="easyui-combobox" data-options="url:'../HttpHandlers/StationHandler.ashx?method=QueryForCombobox',valueField:'StationID',textField:'StationNo'" /></p>
             <p>节拍: <input name="CycleTime" /></p>

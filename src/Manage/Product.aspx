@@ -52,7 +52,7 @@
             <p>存货编码: <input name="StockNo" /></p>
             <p>零件名称: <input name="PartName" /></p>
             <p>产品名称: <input name="ProductName" /></p>
-            <p>颜色: <input name="ColorName" /></p>
+            <p>颜色: <input name="ColorName" class="easyui-combobox" data-options="url:'../HttpHandlers/ColorHandler.ashx?method=GetColorCombobox',valueField:'ColorCode',textField:'ColorCode'" /></p>
             <p>零件号: <input name="PartNo" /></p>
             <p>行数: <input name="Rows" /></p>
             <p>列数: <input name="Cols" /></p>

@@ -16,7 +16,7 @@
         开始: <input name="StartTime" class="easyui-datetimebox" />
         结束: <input name="EndTime" class="easyui-datetimebox" />
         A/B侧: <select name="side"><option value="">全部</option><option value="A侧">A侧</option><option value="B侧">B侧</option></select>
-        产品: <input name="product" />
+        产品: <input name="product" class="easyui-combobox" data-options="url:'../HttpHandlers/ProductHandler.ashx?method=GetComboboxProduct3',valueField:'ProductName',textField:'ProductName'" />
         <a href="javascript:void(0)" class="easyui-linkbutton" onclick="mesReport()">查询</a>
         <a href="javascript:void(0)" class="easyui-linkbutton" onclick="exportExcel()">导出</a>
     </form>

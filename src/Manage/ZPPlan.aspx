@@ -40,7 +40,7 @@
     <div id="dlg" class="easyui-dialog" title="装配计划" style="width:400px;padding:10px" data-options="closed:true,buttons:'#dlgButtons'">
         <form id="f">
             <input type="hidden" name="ID" />
-            <p>零件号: <input name="PartNo" class="easyui-combobox" data-options="url:'../HttpHandlers/ProductHandler.ashx?method=GetComboboxProductAll',valueField:'PartNo',textField:'ProductName'" /></p>
+            <p>零件号: <input name="PartNo" class="easyui-combobox" data-options="url:'../HttpHandlers/ProductHandler.ashx?method=GetComboboxProduct4',valueField:'PartNo',textField:'ProductName'" /></p>
             <p>计划数量: <input name="OrderCount" /></p>
             <p>装配日期: <input name="OrderDate" class="easyui-datebox" /></p>
         </form>
