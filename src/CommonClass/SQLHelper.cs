@@ -23,7 +23,7 @@ namespace MESWebSite.CommonClass
         {
             var cmd = new MySqlCommand(text, conn) { CommandType = type };
             foreach (var p in parms ?? new SqlParameter[0])
-                cmd.Parameters.AddWithValue(p.ParameterName, p.Value is Guid ? p.Value.ToString() : p.Value);
+                cmd.Parameters.AddWithValue(p.ParameterName, p.Value);
             return cmd;
         }
 
