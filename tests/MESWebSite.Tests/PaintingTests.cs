@@ -55,6 +55,18 @@ namespace MESWebSite.Tests
         }
 
         [Fact]
+        public void ColourNumbersAreImportedFromAnXlsxSheet()
+        {
+            string color = Site.Unique("C"), stock = Site.Unique("K"), a = Site.Unique("PN"), b = Site.Unique("PN");
+            Site.Execute("INSERT INTO tb_Color (ID, ColorCode) VALUES (UUID(), @color); INSERT INTO tb_Product (ProductID, StockNo, PartNo) VALUES (UUID(), @stock, @a), (UUID(), @b, @b)",
+                new { color, stock, a, b });
+            Assert.Contains("导入成功", site.PostBackFile("Manage/PaintColorInfo.aspx", new Dictionary<string, string> { { "ImportExcel", "导入Excel" } }, "input01", "c.xlsx",
+                Site.Workbook("c.xlsx", new object[] { "颜色", "油漆件零件号", "塑件存货代码" }, new object[] { color, a, stock }, new object[] { color, b, stock })));
+            Assert.Contains("\"Color\":\"" + color + "\",\"Paint_No\":\"" + a + "\",\"StockNo\":\"" + stock + "\"", site.Handler("PaintColorInfoHandler", "QueryList", new { Paint_No = a }));
+            Assert.Contains("\"total\":1", site.Handler("PaintColorInfoHandler", "QueryList", new { Paint_No = b, StockNo = stock }));
+        }
+
+        [Fact]
         public void BucketStateAndChainRecordsAreSearched()
         {
             string bucket = Site.Unique("B"), code = Site.Unique("C");

@@ -27,7 +27,21 @@ namespace MESWebSite.Tests
             Assert.Contains("\"OrderCount\":50,\"Des\":\"\",\"LyCount\":10", site.Handler("Plan_247Handler", "QueryList", new { OrderNo = prefix }));
             Assert.Contains("\"Mistake\":2", site.Handler("Plan_247Handler", "GetMistake", new { ID = id }));
             Assert.Contains(id, site.Handler("Plan_247Handler", "QueryForCombobox"));
-            Assert.Contains("模板内容为空", site.PostBackFile("Manage/Plan_247.aspx", new Dictionary<string, string> { { "ImportExcel", "导入Excel" } }, "input01", "p.xls", new byte[] { 1 }));
+        }
+
+        [Fact]
+        public void Line247PlansAreImportedFromAnXlsSheetAndAHeaderAloneIsEmpty()
+        {
+            string order = day.ToString("yyyyMMdd") + "77", a = Site.Unique("P"), b = Site.Unique("P");
+            object[] header = { "生产计划单号", "序号", "零件号", "", "", "计划数量" };
+            var import = new Dictionary<string, string> { { "ImportExcel", "导入Excel" } };
+            site.PostBackFile("Manage/Plan_247.aspx", import, "input01", "p.xls",
+                Site.Workbook("p.xls", header, new object[] { order, 1.0, a, "", "", 40.0 }, new object[] { order, 2.0, b, "", "", 60.0 }));
+            string list = site.Handler("Plan_247Handler", "QueryList", new { OrderNo = order });
+            Assert.Contains("\"total\":2", list);
+            Assert.Contains("\"Item\":1,\"PartNo\":\"" + a + "\",\"OrderCount\":40", list);
+            Assert.Contains("\"Item\":2,\"PartNo\":\"" + b + "\",\"OrderCount\":60", list);
+            Assert.Contains("模板内容为空", site.PostBackFile("Manage/Plan_247.aspx", import, "input01", "p.xls", Site.Workbook("p.xls", header)));
         }
 
         [Fact]

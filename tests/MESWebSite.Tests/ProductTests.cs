@@ -76,13 +76,24 @@ namespace MESWebSite.Tests
         }
 
         [Fact]
-        public void ExcelImportAnswersTemplateEmptyAndTheSiteKeepsRunning()
+        public void ProductsAreImportedFromAnXlsxSheet()
         {
-            for (int i = 0; i < 2; i++)
-                Assert.Contains("模板内容为空", site.PostBackFile("Manage/Product.aspx", new Dictionary<string, string> { { "ImportExcel", "导入Excel" } },
-                    "input01", "p.xlsx", new byte[] { 80, 75 }));
-            System.Threading.Thread.Sleep(2000);
-            Assert.Contains("\"total\"", site.Handler("ProductTypeHandler", "QueryList"));
+            string no = Site.Unique("T"), car = Site.Unique("C"), stock = Site.Unique("K"), other = Site.Unique("K");
+            NewType(no);
+            site.Handler("CarTypeHandler", "SaveInfo", new { ID = "0", CarTypeName = car, ManufacturerID = "" });
+            var header = new object[24];
+            for (int i = 0; i < 24; i++) header[i] = "列" + i;
+            object[] first = { no + "名", stock, car, "是", "前保", "黑", "PN" + stock, 2.0, 3.0, 1.0, "说明", 12.0, 5.0, "A", 0.0, "C1", "M1", "B1", "否", "否", "是", "否", "否", "是" };
+            object[] second = (object[])first.Clone();
+            second[1] = other;
+            second[4] = "后保";
+            Assert.Contains("导入成功", site.PostBackFile("Manage/Product.aspx", new Dictionary<string, string> { { "ImportExcel", "导入Excel" } },
+                "input01", "p.xlsx", Site.Workbook("p.xlsx", header, first, second)));
+            string list = site.Handler("ProductHandler", "QueryList", new { StockNo = stock });
+            Assert.Contains("\"ProductName\":\"前保\",\"ColorName\":\"黑\",\"PartNo\":\"PN" + stock + "\"", list);
+            Assert.Contains("\"Rows\":2,\"Cols\":3,\"Layers\":1,\"PackCount\":12", list);
+            Assert.Contains("\"ProductTypeName\":\"" + no + "名\"", list);
+            Assert.Contains("后保", site.Handler("ProductHandler", "QueryList", new { StockNo = other }));
         }
 
         [Fact]

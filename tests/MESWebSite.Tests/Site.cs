@@ -75,6 +75,23 @@ namespace MESWebSite.Tests
 
         public static string Cell(NPOI.SS.UserModel.ISheet sheet, int row, int col) { return sheet.GetRow(row).GetCell(col).StringCellValue; }
 
+        /// <summary>A workbook whose sheet "Sheet1" holds the rows (doubles as numbers, the rest as text), .xls or .xlsx by the file name.</summary>
+        public static byte[] Workbook(string fileName, params object[][] rows)
+        {
+            NPOI.SS.UserModel.IWorkbook book = fileName.EndsWith(".xls") ? (NPOI.SS.UserModel.IWorkbook)new NPOI.HSSF.UserModel.HSSFWorkbook() : new NPOI.XSSF.UserModel.XSSFWorkbook();
+            var sheet = book.CreateSheet("Sheet1");
+            for (int r = 0; r < rows.Length; r++)
+            {
+                var row = sheet.CreateRow(r);
+                for (int c = 0; c < rows[r].Length; c++)
+                    if (rows[r][c] is double) row.CreateCell(c).SetCellValue((double)rows[r][c]);
+                    else row.CreateCell(c).SetCellValue(Convert.ToString(rows[r][c]));
+            }
+            var stream = new System.IO.MemoryStream();
+            book.Write(stream);
+            return stream.ToArray();
+        }
+
         public HttpResponseMessage Login(string user, string password)
         {
             return PostBack("Login.aspx", new Dictionary<string, string> { { "LoginName", user }, { "LoginPassword", password }, { "btnLogin", "登录" } });
