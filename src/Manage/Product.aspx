@@ -44,7 +44,7 @@
             <th data-options="field:'PDFName',width:80,formatter:pdfLink">说明书</th>
         </tr></thead>
     </table>
-    <div id="dlg" class="easyui-dialog" title="产品" style="width:400px;padding:10px" data-options="closed:true,buttons:'#dlgButtons'">
+    <div id="dlg" class="easyui-dialog" title="产品" style="width:400px;height:600px;padding:10px" data-options="closed:true,buttons:'#dlgButtons'">
         <form id="f">
             <input type="hidden" name="ProductID" />
             <p>产品类型: <input name="ProductTypeID" class="easyui-combobox" data-options="url:'../HttpHandlers/ProductTypeHandler.ashx?method=QueryForCombobox',valueField:'ProductTypeID',textField:'ProductTypeName'" /></p>
