@@ -14,7 +14,7 @@ namespace MESClassLibrary.DAL
     public static class DbHelper
     {
         public static string ConnectionString = ConfigurationManager.ConnectionStrings["MES"]?.ConnectionString
-            ?? "Server=127.0.0.1;Database=MES;User ID=mes;Password=mes;GuidFormat=None;CharSet=utf8mb4";
+            ?? "Server=127.0.0.1;Database=MES;User ID=mes;Password=mes;GuidFormat=None;CharSet=utf8mb4;ConvertZeroDateTime=True";
 
         public static MySqlConnection Open()
         {
