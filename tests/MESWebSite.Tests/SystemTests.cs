@@ -29,6 +29,10 @@ namespace MESWebSite.Tests
             var index = site.Get("Manage/Index.aspx");
             Assert.Contains("value=\"" + id + "\"", index);
             Assert.Contains("测试", index);
+            Site.Execute("UPDATE tb_User SET IsEnabled = '0' WHERE UserID = @id", new { id });
+            Assert.Contains("用户名或密码错误", new Site().Login(name, "pw1").Content.ReadAsStringAsync().Result);
+            Site.Execute("UPDATE tb_User SET IsEnabled = '1' WHERE UserID = @id", new { id });
+            Assert.Equal(HttpStatusCode.Found, new Site().Login(name, "pw1").StatusCode);
         }
 
         [Fact]

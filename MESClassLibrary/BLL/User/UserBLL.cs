@@ -9,7 +9,7 @@ namespace MESClassLibrary.BLL.User
     {
         public bool Login(UserModel md)
         {
-            return DbHelper.QueryTable("SELECT UserID FROM tb_User WHERE UserName = @Username AND Password = @Password",
+            return DbHelper.QueryTable("SELECT UserID FROM tb_User WHERE UserName = @Username AND Password = @Password AND (IsEnabled IS NULL OR IsEnabled <> '0')",
                 md).Rows.Count > 0;
         }
 
