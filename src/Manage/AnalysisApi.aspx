@@ -37,7 +37,7 @@
             });
             mesCall('GetLineData', sp, function (m) {
                 echarts.init($('#line')[0]).setOption({ title: { text: m.text, subtext: m.subtext }, tooltip: {},
-                    xAxis: { data: m.categories }, yAxis: {}, series: [{ type: 'line', data: m.data }] });
+                    xAxis: { data: m.categories }, yAxis: {}, series: [{ type: 'line', data: $.map(m.data, parseFloat) }] });
             });
             mesCall('GetBarDate', sp, function (list) {
                 $('#bars').empty();
