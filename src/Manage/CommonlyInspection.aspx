@@ -40,7 +40,13 @@
             $.post(handler, { method: 'QueryCheckList', Cid: row.VersionID }, function (ids) { $('#count').text('(' + ids.length + ')'); }, 'json');
             mesCall('GetReportDate', { VersionID: row.VersionID, CheckDate: date }, function (rows) {
                 recorded = rows.length > 0;
-                if (recorded) mesItems(rows, 'CheckContent');
+                if (recorded) {
+                    mesItems(rows, 'CheckContent');
+                    $('#CheckUserID').combobox('setValue', rows[0].CheckUserID);
+                    $('#ConfirmUserID').combobox('setValue', rows[0].ConfirmUserID);
+                    $('#CheckType').val(rows[0].CheckType);
+                    $('#ErrMes').val(rows[0].ErrMes);
+                }
                 else mesCall('GetDate', { VersionID: row.VersionID, CheckDate: date, CheckType: $('#CheckType').val() }, function (items) { mesItems(items, 'CheckContent'); });
             });
         }
