@@ -71,12 +71,10 @@ namespace System.Data.OleDb
                 var evaluator = connection.Workbook.GetCreationHelper().CreateFormulaEvaluator();
                 for (int r = sheet.FirstRowNum; r <= sheet.LastRowNum; r++)
                 {
+                    IRow cells = sheet.GetRow(r);
                     DataRow row = table.NewRow();
-                    for (int c = 0; c < columns && sheet.GetRow(r) != null; c++)
-                    {
-                        ICell cell = sheet.GetRow(r).GetCell(c);
-                        if (cell != null) row[c] = formatter.FormatCellValue(cell, evaluator);
-                    }
+                    for (int c = 0; cells != null && c < columns; c++)
+                        if (cells.GetCell(c) != null) row[c] = formatter.FormatCellValue(cells.GetCell(c), evaluator);
                     table.Rows.Add(row);
                 }
                 return sheet.LastRowNum - sheet.FirstRowNum + 1;
