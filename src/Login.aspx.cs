@@ -76,7 +76,7 @@ namespace MESWebSite
                     login.HttpOnly = true;
                     login["UserID"] = dt.Rows[0]["UserID"].ToString().Trim();
                     login["UserName"] = _loginName;
-                    login["PassWord"] = _loginpassword;
+                    System.Web.Security.FormsAuthentication.SetAuthCookie(login["UserID"], false);
                     login["RealName"] = HttpUtility.UrlEncode(dt.Rows[0]["RealName"].ToString().Trim(), System.Text.Encoding.UTF8);
                     Response.Cookies.Add(login);                                        
                     Response.Redirect("Manage/Index.aspx",false);

@@ -42,6 +42,7 @@ namespace MESWebSite.Service
         {
             string username = "";
             username = context.Request.Params["userID"].ToString().Trim();
+            if (username != context.User.Identity.Name) throw new HttpException(403, "只能查看本人的菜单");
 
             Sys_NavMenuService service = new Sys_NavMenuService();
             List<Sys_NavMenuInfo> NavMenulist = service.BuilderLeftMenu(username);

@@ -88,7 +88,7 @@ namespace MESWebSite.Tests
             foreach (string page in new[] { "Factory", "Device", "Defect" })
             {
                 Assert.Contains("id=\"UserID\"", site.Get("Manage/" + page + ".aspx"));
-                Assert.Contains("top.location.href='../Login.aspx'", new Site().Get("Manage/" + page + ".aspx"));
+                Assert.StartsWith("/Login.aspx?", new Site().Send("Manage/" + page + ".aspx").Headers.Location.OriginalString);
             }
         }
     }

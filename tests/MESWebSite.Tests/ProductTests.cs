@@ -40,6 +40,8 @@ namespace MESWebSite.Tests
             Assert.Equal("存货编码", sheet.GetRow(0).GetCell(1).StringCellValue);
             Assert.Equal(stock, sheet.GetRow(1).GetCell(1).StringCellValue);
             Assert.Equal(1, sheet.LastRowNum);
+            Site.Forged(Site.Admin(), System.Guid.NewGuid().ToString()).Handler("ProductHandler", "SaveInfo", new { ProductID = id, StockNo = stock, ProductName = "他人" });
+            Assert.DoesNotContain("他人", site.Handler("ProductHandler", "QueryList", new { StockNo = stock }));
             Assert.Equal("true", site.Handler("ProductHandler", "DelInfo", new { ProductID = id }));
             Assert.Contains("\"total\":0", site.Handler("ProductHandler", "QueryList", new { StockNo = stock }));
             Assert.Contains(type, site.Handler("ProductTypeHandler", "QueryForCombobox"));

@@ -83,6 +83,8 @@ namespace MESWebSite.Tests
                 + " (UUID(), @station, '2026-06-03 08:00:00', 200, 10), (UUID(), @station, '2026-06-03 20:00:00', 100, 20), (UUID(), @idle, '2026-06-03 08:00:00', 0, 0)",
                 new { station, idle, idleNo });
             string day = site.WebMethod("QualifiedDay.aspx/GetDate", "{\"StartTime\":\"2026-06-03\"}");
+            var json = new System.Net.Http.StringContent("{\"StartTime\":\"2026-06-03\"}", System.Text.Encoding.UTF8, "application/json");
+            Assert.Equal(System.Net.HttpStatusCode.Found, new Site().Send("Manage/QualifiedDay.aspx/GetDate", json).StatusCode);
             Assert.Contains("\"CompleteCount\":300,\"BadCount\":30,\"Rate\":90.00", day);
             Assert.Contains(idleNo + "\",\"CompleteCount\":0,\"BadCount\":0,\"Rate\":0.00", day);
             Assert.Contains("\"data\":[", site.WebMethod("QualifiedMonth.aspx/GetBarDate", "{\"StartTime\":\"2026-06-01\"}"));

@@ -106,6 +106,16 @@ namespace MESWebSite.Tests
 
         public string Get(string url) { return client.GetStringAsync(url).Result; }
 
+        /// <summary>A GET, or a POST of the body, with its status and headers.</summary>
+        public HttpResponseMessage Send(string url, HttpContent body = null) { return body == null ? client.GetAsync(url).Result : client.PostAsync(url, body).Result; }
+
+        /// <summary>A client that sends a LoginUserInfo cookie it wrote itself.</summary>
+        public static Site Forged(Site site, string userID)
+        {
+            site.Cookies.Add(new Uri(Base), new Cookie("LoginUserInfo", "UserID=" + userID));
+            return site;
+        }
+
         /// <summary>Calls HttpHandlers/{handler}.ashx with method and form fields.</summary>
         public string Handler(string handler, string method, object fields = null)
         {

@@ -29,6 +29,7 @@ namespace MESWebSite.Tests
             var index = site.Get("Manage/Index.aspx");
             Assert.Contains("value=\"" + id + "\"", index);
             Assert.Contains("测试", index);
+            Assert.DoesNotContain("pw1", site.Cookies.GetCookieHeader(new Uri(Site.Base)));
             Site.Execute("UPDATE tb_User SET IsEnabled = '0' WHERE UserID = @id", new { id });
             Assert.Contains("用户名或密码错误", new Site().Login(name, "pw1").Content.ReadAsStringAsync().Result);
             Site.Execute("UPDATE tb_User SET IsEnabled = '1' WHERE UserID = @id", new { id });
@@ -60,6 +61,7 @@ namespace MESWebSite.Tests
             Assert.Contains("\"Url\":\"LogSearch.aspx\"", menu);
             Assert.DoesNotContain("User.aspx", menu);
             Assert.StartsWith("{\"success\":false", site.Get("Service/SystemManager.ashx?action=GETMENU"));
+            Assert.StartsWith("{\"success\":false", site.Get("Service/SystemManager.ashx?action=GETMENU&userID=" + Site.AdminID));
         }
 
         [Fact]
@@ -105,6 +107,8 @@ namespace MESWebSite.Tests
             Assert.Contains("李四", site.Handler("UserHandler", "QueryForCombobox"));
             Assert.Contains("信息部", site.Handler("UserHandler", "QueryDepartment"));
 
+            Site.Forged(new Site(), Site.AdminID).Handler("UserHandler", "DelInfo", new { ID = id });
+            Assert.Equal(1, Site.Scalar<int>("SELECT COUNT(*) FROM tb_User WHERE UserID = @id", new { id }));
             Assert.Equal("true", site.Handler("UserHandler", "DelInfo", new { ID = id }));
             Assert.Equal(0, Site.Scalar<int>("SELECT COUNT(*) FROM tb_User WHERE UserID = @id", new { id }));
         }
