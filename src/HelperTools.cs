@@ -43,7 +43,7 @@ namespace MESWebSite
             {
                 message = message.Replace("\"", "").Replace("'", "");
                 string jsonSerializerStr = JsonConvert.SerializeObject(obj);
-                string result = "{\"success\":" + isSuccess.ToString().ToLower() + ",\"message\":\"" + message + "\",\"data\":" + jsonSerializerStr + "}";
+                string result = "{\"success\":" + isSuccess.ToString().ToLower() + ",\"message\":" + JsonConvert.SerializeObject(message) + ",\"data\":" + jsonSerializerStr + "}";
                 context.Response.Write(result);
             }
 
@@ -58,7 +58,7 @@ namespace MESWebSite
             {
                 message = message.Replace("\"", "").Replace("'", "");
                 string jsonSerializerStr = JsonConvert.SerializeObject(obj);
-                string result = "{\"success\":" + isSuccess.ToString().ToLower() + ",\"errorcode\":\"" + errorcode + "\",\"message\":\"" + message + "\",\"data\":" + jsonSerializerStr + "}";
+                string result = "{\"success\":" + isSuccess.ToString().ToLower() + ",\"errorcode\":\"" + errorcode + "\",\"message\":" + JsonConvert.SerializeObject(message) + ",\"data\":" + jsonSerializerStr + "}";
                 context.Response.Write(result);
             }
 
