@@ -58,11 +58,13 @@ namespace MESWebSite.HttpHandlers
                     {
                         string filename = photo.FileName;
                         string fileExtension = filename.Substring(filename.LastIndexOf(".") + 1).ToLower();
+                        if (Array.IndexOf(new[] { "jpg", "jpeg", "png", "gif", "bmp" }, fileExtension) < 0)
+                            ResponseWriteEnd(context, "5");
                         int size = photo.ContentLength;
                         if (size > 1024 * 1024)
                             ResponseWriteEnd(context, "3");
 
-                        string img_name = DateTime.Now.ToString("yyyyMMddHHmmss") + "." + fileExtension;
+                        string img_name = DateTime.Now.ToString("yyyyMMddHHmmss") + Guid.NewGuid().ToString("N") + "." + fileExtension;
                         photo.SaveAs(HttpContext.Current.Server.MapPath("~/images/" + img_name));
                         ret += "../images/" + img_name;
                         // 把闭包参数传送回提交文件页面
@@ -82,11 +84,13 @@ namespace MESWebSite.HttpHandlers
                     {
                         string filename = video.FileName;
                         string fileExtension = filename.Substring(filename.LastIndexOf(".") + 1).ToLower();
+                        if (Array.IndexOf(new[] { "mp4", "webm", "ogg", "avi", "mov", "wmv" }, fileExtension) < 0)
+                            ResponseWriteEnd(context, "5");
                         int size = video.ContentLength;
                         if (size > 1024 * 1024)
                             ResponseWriteEnd(context, "3");
 
-                        string img_name = DateTime.Now.ToString("yyyyMMddHHmmss") + "." + fileExtension;
+                        string img_name = DateTime.Now.ToString("yyyyMMddHHmmss") + Guid.NewGuid().ToString("N") + "." + fileExtension;
                         video.SaveAs(HttpContext.Current.Server.MapPath("~/video/" + img_name));
                         ret += "../video/" + img_name;
                         // 把闭包参数传送回提交文件页面

@@ -43,7 +43,7 @@
             if (!file) return;
             data.append(field, file);
             $.ajax({ url: mes.handler, type: 'POST', data: data, processData: false, contentType: false, success: function (url) {
-                if (url == '3' || url == '4') { $.messager.alert('提示', url == '3' ? '文件超过 1MB' : '没有文件'); return; }
+                if (url == '3' || url == '4' || url == '5') { $.messager.alert('提示', { '3': '文件超过 1MB', '4': '没有文件', '5': '文件类型不允许' }[url]); return; }
                 $(box).val(url);
                 $.post(mes.handler, { method: 'SaveInfo', Name: $('#Name').val(), fileUrl: url, fileType: type }, mesAnswer);
             } });

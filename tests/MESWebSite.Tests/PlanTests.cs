@@ -128,7 +128,9 @@ namespace MESWebSite.Tests
         {
             byte[] png = { 137, 80, 78, 71 };
             string url = site.Upload("ImgVideoHandler", "photo", "a.png", png);
-            Assert.Matches(@"^\.\./images/\d{14}\.png$", url);
+            Assert.Matches(@"^\.\./images/\d{14}[0-9a-f]{32}\.png$", url);
+            Assert.Equal("5", site.Upload("ImgVideoHandler", "photo", "a.aspx", png));
+            Assert.Equal("5", site.Upload("ImgVideoHandler", "video", "a.aspx", png));
             Assert.Equal(png, site.GetBytes(url.Substring(3)));
             Assert.Equal("3", site.Upload("ImgVideoHandler", "video", "big.mp4", new byte[1024 * 1024 + 1]));
             string name = Site.Unique("IMG");
