@@ -97,19 +97,19 @@ namespace MESWebSite.HttpHandlers
             FiveScreenStandardBLL BLL = new FiveScreenStandardBLL();
             tb_Report_FiveScreenStandard Model = new tb_Report_FiveScreenStandard();
             Model.Name = name;
-            Model.LastYear = Convert.ToDecimal(lastYear);
-            Model.Jan = Convert.ToDecimal(jan);
-            Model.Feb = Convert.ToDecimal(feb);
-            Model.Mar = Convert.ToDecimal(mar);
-            Model.Apr = Convert.ToDecimal(apr);
-            Model.May = Convert.ToDecimal(may);
-            Model.Jun = Convert.ToDecimal(jun);
-            Model.Jul = Convert.ToDecimal(jul);
-            Model.Aug = Convert.ToDecimal(aug);
-            Model.Sept = Convert.ToDecimal(sept);
-            Model.Oct = Convert.ToDecimal(oct);
-            Model.Nov = Convert.ToDecimal(nov);
-            Model.Dec = Convert.ToDecimal(dec);
+            Model.LastYear = string.IsNullOrEmpty(lastYear) ? (decimal?)null : Convert.ToDecimal(lastYear);
+            Model.Jan = string.IsNullOrEmpty(jan) ? (decimal?)null : Convert.ToDecimal(jan);
+            Model.Feb = string.IsNullOrEmpty(feb) ? (decimal?)null : Convert.ToDecimal(feb);
+            Model.Mar = string.IsNullOrEmpty(mar) ? (decimal?)null : Convert.ToDecimal(mar);
+            Model.Apr = string.IsNullOrEmpty(apr) ? (decimal?)null : Convert.ToDecimal(apr);
+            Model.May = string.IsNullOrEmpty(may) ? (decimal?)null : Convert.ToDecimal(may);
+            Model.Jun = string.IsNullOrEmpty(jun) ? (decimal?)null : Convert.ToDecimal(jun);
+            Model.Jul = string.IsNullOrEmpty(jul) ? (decimal?)null : Convert.ToDecimal(jul);
+            Model.Aug = string.IsNullOrEmpty(aug) ? (decimal?)null : Convert.ToDecimal(aug);
+            Model.Sept = string.IsNullOrEmpty(sept) ? (decimal?)null : Convert.ToDecimal(sept);
+            Model.Oct = string.IsNullOrEmpty(oct) ? (decimal?)null : Convert.ToDecimal(oct);
+            Model.Nov = string.IsNullOrEmpty(nov) ? (decimal?)null : Convert.ToDecimal(nov);
+            Model.Dec = string.IsNullOrEmpty(dec) ? (decimal?)null : Convert.ToDecimal(dec);
 
             if (id == "0")
             {

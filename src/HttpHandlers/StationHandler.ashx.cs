@@ -115,7 +115,7 @@ namespace MESWebSite.HttpHandlers
             model.LineID = LineID;
             model.StationNo = StationNo;
             model.Des = Des;
-            model.ChangeMould = Convert.ToInt32(time);
+            model.ChangeMould = CommonClass.StringHelper.To32Int(time);
 
             #region 用户操作相关信息
 

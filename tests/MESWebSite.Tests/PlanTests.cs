@@ -118,6 +118,7 @@ namespace MESWebSite.Tests
             string id = Id("SELECT ID FROM tb_Report_FiveScreenStandard WHERE Name = @name", new { name });
             standard["ID"] = id;
             standard["Dec"] = "99";
+            standard["LastYear"] = "";
             Assert.Equal("true", site.Handler("FiveScreenStandardHandler", "SaveInfo", standard));
             Assert.Contains("\"Dec\":99.00", site.Handler("FiveScreenStandardHandler", "QueryList", new { rows = 100 }));
             Assert.Equal("true", site.Handler("FiveScreenStandardHandler", "DelInfo", new { ID = id }));

@@ -43,6 +43,7 @@ namespace MESWebSite.Tests
             Assert.Contains("\"ChangeMould\":5,\"UserID\":\"" + Site.AdminID.ToUpper() + "\",\"LineName\":\"注塑线\"",
                 site.Handler("StationHandler", "QueryList", new { StationNo = no }));
             Assert.Contains(no, site.Handler("StationHandler", "QueryForCombobox", new { StationNo = no }));
+            Assert.Equal("true", site.Handler("StationHandler", "SaveInfo", new { StationID = "0", LineID = "", StationNo = Site.Unique("S"), Des = "", time = "" }));
             Assert.Contains(no, site.Handler("StationHandler", "QueryForComboboxByLineID", new { LineID = "ignored" }));
             Assert.Equal("true", site.Handler("StationHandler", "DelInfo", new { StationID = IdOf("tb_Station", "StationID", "StationNo", no) }));
             Assert.DoesNotContain(no, site.Handler("StationHandler", "QueryForCombobox"));
