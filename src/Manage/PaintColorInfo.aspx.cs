@@ -40,6 +40,11 @@ namespace MESWebSite.Manage
 
                     // 文件名后缀
                     string FileNext = System.IO.Path.GetExtension(input01.PostedFile.FileName).ToLower();
+                    if (FileNext != ".xls" && FileNext != ".xlsx")
+                    {
+                        ClientScript.RegisterStartupScript(this.GetType(), "tishi", "<script type='text/javascript'>$.messager.alert('提示', '模板内容为空', 'warning');</script>");
+                        return;
+                    }
 
                     // 重命名文件名
                     string FileName = DateTime.Now.ToString("yyyyMMddHHmmssfff") + FileNext;
@@ -122,7 +127,7 @@ namespace MESWebSite.Manage
                             }
 
 
-                            if (b.IsExist(Paint_No))
+                            if (b.IsExist(Paint_No) || list.Exists(p => p.Paint_No == Paint_No))
                             {
                                 ClientScript.RegisterStartupScript(this.GetType(), "提示", "<script type='text/javascript'>$.messager.alert('提示', '第" + i + "行，油漆件零件号在系统中已存在，故无法导入', 'warning');</script>");
                                 return;
@@ -146,12 +151,12 @@ namespace MESWebSite.Manage
                     try
                     {
                         #region 导入数据
-                        bool BB = false;
+                        bool BB = list.Count > 0;
                         if (list.Count > 0)
                         {
                             foreach (tb_PaintColorInfo info1 in list)
                             {
-                                BB = b.AddInfo(info1);
+                                BB = b.AddInfo(info1) && BB;
                             }
                         }
 
@@ -168,6 +173,7 @@ namespace MESWebSite.Manage
                     catch (Exception ex)
                     {
                         LogErrBLL.AddInfo(ex.ToString(), System.Reflection.MethodBase.GetCurrentMethod());
+                        ClientScript.RegisterStartupScript(this.GetType(), "提示", "<script type='text/javascript'>$.messager.alert('提示','导入失败!', 'warning');</script>");
                         return;
                     }
 
@@ -228,8 +234,9 @@ namespace MESWebSite.Manage
                 return dt;
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                LogErrBLL.AddInfo(ex.ToString(), System.Reflection.MethodBase.GetCurrentMethod());
                 if (oleDbConnection != null)
                 {
                     oleDbConnection.Close();

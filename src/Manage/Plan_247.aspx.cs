@@ -164,6 +164,8 @@ namespace MESWebSite.Manage
                     }
                     catch (Exception ex)
                     {
+                        MESClassLibrary.BLL.Log.LogErrBLL.AddInfo(ex.ToString(), System.Reflection.MethodBase.GetCurrentMethod());
+                        this.ClientScript.RegisterStartupScript(this.GetType(), "tishi", "<script type='text/javascript'>$.messager.alert('提示','导入失败!', 'warning');</script>");
                         return;
                     }
 

@@ -53,7 +53,7 @@ namespace MESWebSite.Manage
             }
             catch (Exception ex)
             {
-                
+                MESClassLibrary.BLL.Log.LogErrBLL.AddInfo(ex.ToString(), System.Reflection.MethodBase.GetCurrentMethod());
             }            
         }
 
@@ -295,12 +295,12 @@ namespace MESWebSite.Manage
                     }
                     try
                     {
-                        bool res = false;
+                        bool res = listP.Count > 0;
                         if (listP.Count > 0)
                         {
                             foreach(var item in listP)
                             {
-                                res = bll.AddInfo(item);
+                                res = bll.AddInfo(item) && res;
                             }
                         }
                         if (res)
@@ -314,6 +314,8 @@ namespace MESWebSite.Manage
                     }
                     catch (Exception ex)
                     {
+                        MESClassLibrary.BLL.Log.LogErrBLL.AddInfo(ex.ToString(), System.Reflection.MethodBase.GetCurrentMethod());
+                        this.ClientScript.RegisterStartupScript(this.GetType(), "tishi", "<script type='text/javascript'>$.messager.alert('提示','导入失败!', 'warning');</script>");
                         return;
                     }
 

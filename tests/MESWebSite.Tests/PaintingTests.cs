@@ -52,6 +52,8 @@ namespace MESWebSite.Tests
             Assert.Contains("绿", site.Handler("PaintColorInfoHandler", "QueryList", new { Paint_No = part }));
             Assert.Equal("true", site.Handler("PaintColorInfoHandler", "DelInfo", new { ID = id }));
             Assert.Contains("模板内容为空", site.PostBackFile("Manage/PaintColorInfo.aspx", new Dictionary<string, string> { { "ImportExcel", "导入Excel" } }, "input01", "c.xls", new byte[] { 1 }));
+            Assert.Contains("模板内容为空", site.PostBackFile("Manage/PaintColorInfo.aspx", new Dictionary<string, string> { { "ImportExcel", "导入Excel" } }, "input01", "c.aspx", new byte[] { 1 }));
+            Assert.Empty(System.IO.Directory.GetFiles(System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "../../../../../src/Excel"), "*.aspx"));
         }
 
         [Fact]
