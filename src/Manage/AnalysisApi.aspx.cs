@@ -111,7 +111,7 @@ namespace MESWebSite.Manage
                     {
                         categories.Add((endTime.AddDays(-1).AddHours(i)).Hour + "点");
 
-                        List<tb_InspectResult> temp = list.Where(p => p.createTime >= endTime.AddDays(-1).AddHours(i - 1) && p.createTime <= endTime.AddDays(-1).AddHours(i)).ToList();
+                        List<tb_InspectResult> temp = list.Where(p => p.createTime >= endTime.AddDays(-1).AddHours(i - 1) && p.createTime < endTime.AddDays(-1).AddHours(i)).ToList();
 
                         if (temp != null && temp.Count > 0)
                         {
@@ -121,7 +121,7 @@ namespace MESWebSite.Manage
                         }
                         else
                         {
-                            datas.Add("0.00%");
+                            datas.Add("0.00");
                         }
                     }
                 }
@@ -141,7 +141,7 @@ namespace MESWebSite.Manage
                         }
                         else
                         {
-                            datas.Add("0.00%");
+                            datas.Add("0.00");
                         }
                     }
                 }
@@ -152,7 +152,7 @@ namespace MESWebSite.Manage
                     {
                         categories.Add((startTime.AddHours(i)).Hour + "点");
 
-                        List<tb_InspectResult> temp = list.Where(p => p.createTime >= startTime.AddHours(i - 1) && p.createTime <= startTime.AddHours(i)).ToList();
+                        List<tb_InspectResult> temp = list.Where(p => p.createTime >= startTime.AddHours(i - 1) && p.createTime < startTime.AddHours(i)).ToList();
 
                         if (temp != null && temp.Count > 0)
                         {
@@ -251,7 +251,7 @@ namespace MESWebSite.Manage
                 foreach (tb_InspectResult model in resutlListNew)
                 {
                     string productInfo = model.productInfo;
-                    productInfo = productInfo.Substring(0, productInfo.IndexOf("，"));
+                    if (productInfo.Contains("，")) productInfo = productInfo.Substring(0, productInfo.IndexOf("，"));
 
                     if (!colorList.ContainsKey(productInfo))
                     {
@@ -356,7 +356,7 @@ namespace MESWebSite.Manage
             foreach (string area in tempAreas)
             {
                 PieDataModel pieModel = new PieDataModel();
-                pieModel.value = resutlList.Where(p => p.damnPosition != null && p.damnPosition.Contains(area)).Count();
+                pieModel.value = resutlList.Where(p => p.damnPosition != null && p.damnPosition.Split(';').Contains(area)).Count();
                 pieModel.name = area + "区";
                 datasModel.Add(pieModel);
             }
