@@ -151,7 +151,7 @@ namespace MESWebSite.HttpHandlers
                                 string[] ListKeepItemsID = paras.KeepItemsID.Split(',');
                                 foreach (string s in ListKeepItemsID)
                                 {
-                                    if (s == "") break;
+                                    if (s == "") continue;
                                     paras.KeepItemsVersionID = Guid.NewGuid().ToString();
                                     paras.arrid = s;
                                     SQLHelper.ExecuteNonQuery(CommandType.Text, InsertKeepItemsVersioncommandTextRe, SQLHelper.ModelToParameterList(paras).ToArray());

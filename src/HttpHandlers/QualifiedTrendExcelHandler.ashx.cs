@@ -99,9 +99,9 @@ namespace MESWebSite.HttpHandlers
                 }
 
                 //合并第一列
-                if (i>1&&i % 2 == 1)
+                if (i>1&&i % 2 == 0)
                 {
-                    sheet.AddMergedRegion(new CellRangeAddress(i - 2, i - 1, 0, 0));
+                    sheet.AddMergedRegion(new CellRangeAddress(i - 1, i, 0, 0));
                 }
             }
 

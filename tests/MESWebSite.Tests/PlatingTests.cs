@@ -68,7 +68,7 @@ namespace MESWebSite.Tests
             Assert.Equal("100.00", Site.Cell(sheet, 2, 3));
             Assert.Equal(other, Site.Cell(sheet, 3, 0));
             Assert.Equal("", Site.Cell(sheet, 3, 2));
-            Assert.Equal(1, sheet.NumMergedRegions);
+            Assert.Equal(2, sheet.NumMergedRegions);
             Assert.Equal(1, site.Sheet("HttpHandlers/QualifiedTrendExcelHandler.ashx?method=QueryExcel&StartTime=2026-09-03&EndTime=2026-09-05&position=B侧&product=" + product).LastRowNum + 1);
         }
 
