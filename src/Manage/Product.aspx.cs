@@ -158,100 +158,100 @@ namespace MESWebSite.Manage
                             }
 
                             //注塑是
-                            string fpname = dtexcel.Rows[i][3].ToString();
-                            if (fpname == "是")
+                            string isImport = dtexcel.Rows[i][3].ToString();
+                            if (isImport == "是")
                             {
-                                fpname = "1";
+                                isImport = "1";
                             }
                             else
                             {
-                                fpname = "0";
+                                isImport = "0";
                             }
                             //产品名称
-                            string ex1 = dtexcel.Rows[i][4].ToString();
+                            string productName = dtexcel.Rows[i][4].ToString();
                             //颜色名称
-                            string ex4 = dtexcel.Rows[i][5].ToString();
+                            string colorName = dtexcel.Rows[i][5].ToString();
                             //行数
-                            string ex5 = dtexcel.Rows[i][7].ToString();
+                            string rowCount = dtexcel.Rows[i][7].ToString();
                             //列数
-                            string ex6 = dtexcel.Rows[i][8].ToString();
+                            string colCount = dtexcel.Rows[i][8].ToString();
                             //层数
-                            string ex7 = dtexcel.Rows[i][9].ToString();
+                            string layers = dtexcel.Rows[i][9].ToString();
                             //包装量
-                            string ex9 = dtexcel.Rows[i][11].ToString();
+                            string packCount = dtexcel.Rows[i][11].ToString();
                             //描述
-                            string ex10 = dtexcel.Rows[i][10].ToString();
+                            string des = dtexcel.Rows[i][10].ToString();
                             //注塑量
-                            string ex11 = dtexcel.Rows[i][12].ToString();
+                            string openFailNum = dtexcel.Rows[i][12].ToString();
                             //质量等级
-                            string ex13 = dtexcel.Rows[i][13].ToString();
+                            string qLevel = dtexcel.Rows[i][13].ToString();
                             //变料规则-电镀附加块
-                            string ex14 = dtexcel.Rows[i][14].ToString();
+                            string backPlatingNum = dtexcel.Rows[i][14].ToString();
                             //客户识别号
-                            string ex15 = dtexcel.Rows[i][15].ToString();
+                            string customerNo = dtexcel.Rows[i][15].ToString();
                             //车型编码
-                            string ex16 = dtexcel.Rows[i][16].ToString();
+                            string carModelCode = dtexcel.Rows[i][16].ToString();
                             //杯色编码/电镀底色代码
-                            string ex17 = dtexcel.Rows[i][17].ToString();
+                            string colorCodeB = dtexcel.Rows[i][17].ToString();
                             //打印一次性规格
-                            string ex18 = dtexcel.Rows[i][18].ToString();
-                            if (ex18 == "是")
+                            string isPrintOneTag = dtexcel.Rows[i][18].ToString();
+                            if (isPrintOneTag == "是")
                             {
-                                ex18 = "1";
+                                isPrintOneTag = "1";
                             }
                             else
                             {
-                                ex18 = "0";
+                                isPrintOneTag = "0";
                             }
                             //售后件
-                            string ex19 = dtexcel.Rows[i][19].ToString();
-                            if (ex19 == "是")
+                            string isSupply = dtexcel.Rows[i][19].ToString();
+                            if (isSupply == "是")
                             {
-                                ex19 = "1";
+                                isSupply = "1";
                             }
                             else
                             {
-                                ex19 = "0";
+                                isSupply = "0";
                             }
                             //打印零件装车清单
-                            string ex20 = dtexcel.Rows[i][20].ToString();
-                            if (ex20 == "是")
+                            string isPrintPackList = dtexcel.Rows[i][20].ToString();
+                            if (isPrintPackList == "是")
                             {
-                                ex20 = "1";
+                                isPrintPackList = "1";
                             }
                             else
                             {
-                                ex20 = "0";
+                                isPrintPackList = "0";
                             }
                             //额外允许扣压费料数
-                            string ex21 = dtexcel.Rows[i][21].ToString();
-                            if (ex21 == "是")
+                            string isOneMore = dtexcel.Rows[i][21].ToString();
+                            if (isOneMore == "是")
                             {
-                                ex21 = "1";
+                                isOneMore = "1";
                             }
                             else
                             {
-                                ex21 = "0";
+                                isOneMore = "0";
                             }
                             //变料规则
-                            string ex23=dtexcel.Rows[i][22].ToString();
-                            if (ex23 == "是")
+                            string isSame=dtexcel.Rows[i][22].ToString();
+                            if (isSame == "是")
                             {
-                                ex23 = "1";
+                                isSame = "1";
                             }
                             else
                             {
-                                ex23 = "0";
+                                isSame = "0";
                             }
                             //是否启用电镀工序
-                            string ex24 = dtexcel.Rows[i][23].ToString();
-                            if (ex24 == "是")
+                            string isPlating = dtexcel.Rows[i][23].ToString();
+                            if (isPlating == "是")
                             {
-                                ex24 = "1";
+                                isPlating = "1";
                             }
                             else
                             {
-                                ex24 = "0";
+                                isPlating = "0";
                             }
 
                             //当前登录人
@@ -264,27 +264,27 @@ namespace MESWebSite.Manage
                             model.ProductTypeID = producttypename;
                             model.CarTypeID = carname;
                             model.StockNo = stockno;
-                            model.ProductName = ex1;
-                            model.ColorName = ex4;
+                            model.ProductName = productName;
+                            model.ColorName = colorName;
                             model.PartNo = partno;
-                            model.Rows = ex5 == "" ? 0 : Convert.ToInt32(ex5);
-                            model.Cols = ex6 == "" ? 0 : Convert.ToInt32(ex6);
-                            model.Layers = ex7 == "" ? 0 : Convert.ToInt32(ex7);
-                            model.PackCount = ex9 == "" ? 0 : Convert.ToInt32(ex9);
-                            model.Des = ex10;
-                            model.isImport = fpname == "" ? 0 : Convert.ToInt32(fpname);
-                            model.OpenFailNum = ex11 == "" ? 0 : Convert.ToInt32(ex11);
-                            model.QLevel = ex13;
-                            model.IsPrintOneTag = ex18;                            
-                            model.IsPrintPackList = ex20;
-                            model.IsSupply = ex19;
-                            model.IsOneMore = ex21;
-                            model.BackPlatingNum = ex14 == "" ? 0 : Convert.ToInt32(ex14);
-                            model.IsPlating = ex24;
-                            model.IsSame = ex23 == "" ? 0 : Convert.ToInt32(ex23);
-                            model.CustomerNo = ex15;
-                            model.CarModelCode = ex16;
-                            model.ColorCodeB = ex17;
+                            model.Rows = rowCount == "" ? 0 : Convert.ToInt32(rowCount);
+                            model.Cols = colCount == "" ? 0 : Convert.ToInt32(colCount);
+                            model.Layers = layers == "" ? 0 : Convert.ToInt32(layers);
+                            model.PackCount = packCount == "" ? 0 : Convert.ToInt32(packCount);
+                            model.Des = des;
+                            model.isImport = isImport == "" ? 0 : Convert.ToInt32(isImport);
+                            model.OpenFailNum = openFailNum == "" ? 0 : Convert.ToInt32(openFailNum);
+                            model.QLevel = qLevel;
+                            model.IsPrintOneTag = isPrintOneTag;                            
+                            model.IsPrintPackList = isPrintPackList;
+                            model.IsSupply = isSupply;
+                            model.IsOneMore = isOneMore;
+                            model.BackPlatingNum = backPlatingNum == "" ? 0 : Convert.ToInt32(backPlatingNum);
+                            model.IsPlating = isPlating;
+                            model.IsSame = isSame == "" ? 0 : Convert.ToInt32(isSame);
+                            model.CustomerNo = customerNo;
+                            model.CarModelCode = carModelCode;
+                            model.ColorCodeB = colorCodeB;
                             
                             model.UserID = infocookie["UserID"].ToUpper();
 
