@@ -51,8 +51,8 @@ namespace MESWebSite.HttpHandlers
                 rows = "15";
             }
             
-            LogBLL bb = new LogBLL();
-            Response.Write(bb.SearchSearchInfoAll(page, rows, StartTime, EndTime, Op));
+            LogBLL bll = new LogBLL();
+            Response.Write(bll.SearchSearchInfoAll(page, rows, StartTime, EndTime, Op));
             Response.End();
         }
         #endregion

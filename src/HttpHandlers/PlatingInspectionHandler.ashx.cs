@@ -68,8 +68,8 @@ namespace MESWebSite.HttpHandlers
                 rows = "15";
             }
 
-            InspectResultBLL xxbll = new InspectResultBLL();
-            Response.Write(xxbll.SearchInfo(page, rows, StartTime, EndTime, position, inspectResult, barCode));
+            InspectResultBLL bll = new InspectResultBLL();
+            Response.Write(bll.SearchInfo(page, rows, StartTime, EndTime, position, inspectResult, barCode));
 
             Response.End();
         }
@@ -82,8 +82,8 @@ namespace MESWebSite.HttpHandlers
             string inspectResult = Request.Params["inspectResult"];
             string barCode = Request.Params["barCode"];
 
-            InspectResultBLL xxbll = new InspectResultBLL();
-            List<InspectResultGroup> list = xxbll.SearchInfoAll(StartTime, EndTime, position, inspectResult, barCode);
+            InspectResultBLL bll = new InspectResultBLL();
+            List<InspectResultGroup> list = bll.SearchInfoAll(StartTime, EndTime, position, inspectResult, barCode);
 
             XlsDocument xls = new XlsDocument();
             // 设置文件名
@@ -143,30 +143,30 @@ namespace MESWebSite.HttpHandlers
             Worksheet wst = xls.Workbook.Worksheets.Add("喷涂检测记录");
 
             ArrayList al;
-            List<ArrayList> tileList = new List<ArrayList>();
-            al = new ArrayList { 25, "条码", "barcode" }; tileList.Add(al);
-            al = new ArrayList { 10, "A/B侧", "side" }; tileList.Add(al);
-            al = new ArrayList { 10, "位置", "position" }; tileList.Add(al);
-            al = new ArrayList { 10, "班次", "workClass" }; tileList.Add(al);
-            al = new ArrayList { 30, "产品信息", "productInfo" }; tileList.Add(al);
-            al = new ArrayList { 10, "生产模式", "productOption" }; tileList.Add(al);
-            al = new ArrayList { 10, "一次结果", "inspectResult_1" }; tileList.Add(al);
-            al = new ArrayList { 10, "一次缺陷位置", "damnPosition_1" }; tileList.Add(al);
-            al = new ArrayList { 30, "一次缺陷原因", "reason_1" }; tileList.Add(al);
-            al = new ArrayList { 20, "一次时间", "createTime_1" }; tileList.Add(al);
-            al = new ArrayList { 10, "二次结果", "inspectResult_2" }; tileList.Add(al);
-            al = new ArrayList { 10, "二次缺陷位置", "damnPosition_2" }; tileList.Add(al);
-            al = new ArrayList { 30, "二次缺陷原因", "reason_2" }; tileList.Add(al);
-            al = new ArrayList { 20, "二次时间", "createTime_2" }; tileList.Add(al);
-            al = new ArrayList { 10, "三次结果", "inspectResult_3" }; tileList.Add(al);
-            al = new ArrayList { 10, "三次缺陷位置", "damnPosition_3" }; tileList.Add(al);
-            al = new ArrayList { 30, "三次缺陷原因", "reason_3" }; tileList.Add(al);
-            al = new ArrayList { 20, "三次时间", "createTime_3" }; tileList.Add(al);
+            List<ArrayList> titleList = new List<ArrayList>();
+            al = new ArrayList { 25, "条码", "barcode" }; titleList.Add(al);
+            al = new ArrayList { 10, "A/B侧", "side" }; titleList.Add(al);
+            al = new ArrayList { 10, "位置", "position" }; titleList.Add(al);
+            al = new ArrayList { 10, "班次", "workClass" }; titleList.Add(al);
+            al = new ArrayList { 30, "产品信息", "productInfo" }; titleList.Add(al);
+            al = new ArrayList { 10, "生产模式", "productOption" }; titleList.Add(al);
+            al = new ArrayList { 10, "一次结果", "inspectResult_1" }; titleList.Add(al);
+            al = new ArrayList { 10, "一次缺陷位置", "damnPosition_1" }; titleList.Add(al);
+            al = new ArrayList { 30, "一次缺陷原因", "reason_1" }; titleList.Add(al);
+            al = new ArrayList { 20, "一次时间", "createTime_1" }; titleList.Add(al);
+            al = new ArrayList { 10, "二次结果", "inspectResult_2" }; titleList.Add(al);
+            al = new ArrayList { 10, "二次缺陷位置", "damnPosition_2" }; titleList.Add(al);
+            al = new ArrayList { 30, "二次缺陷原因", "reason_2" }; titleList.Add(al);
+            al = new ArrayList { 20, "二次时间", "createTime_2" }; titleList.Add(al);
+            al = new ArrayList { 10, "三次结果", "inspectResult_3" }; titleList.Add(al);
+            al = new ArrayList { 10, "三次缺陷位置", "damnPosition_3" }; titleList.Add(al);
+            al = new ArrayList { 30, "三次缺陷原因", "reason_3" }; titleList.Add(al);
+            al = new ArrayList { 20, "三次时间", "createTime_3" }; titleList.Add(al);
 
             // 列宽
-            for (int i = 0; i < tileList.Count; i++)
+            for (int i = 0; i < titleList.Count; i++)
             {
-                ArrayList row = tileList[i];
+                ArrayList row = titleList[i];
                 ColumnInfo colinf = new ColumnInfo(xls, wst);
                 int width = (int)row[0];
                 string title = (string)row[1];
@@ -184,13 +184,13 @@ namespace MESWebSite.HttpHandlers
             wst.AddRowInfo(rowInfo);
 
             // 标题合并区域
-            MergeArea area = new MergeArea(1, 1, 1, tileList.Count);
+            MergeArea area = new MergeArea(1, 1, 1, titleList.Count);
             wst.AddMergeArea(area);
 
             Cells cells = wst.Cells;
 
             // 标题边框
-            for (int i = 0; i < tileList.Count; i++)
+            for (int i = 0; i < titleList.Count; i++)
             {
                 cells.Add(1, i + 1, "", titleXF);
             }
@@ -199,9 +199,9 @@ namespace MESWebSite.HttpHandlers
             cells.Add(1, 1, "喷涂检测记录", titleXF);
 
             // 表头
-            for (int i = 0; i < tileList.Count; i++)
+            for (int i = 0; i < titleList.Count; i++)
             {
-                ArrayList row = tileList[i];
+                ArrayList row = titleList[i];
                 string title = (string)row[1];
                 cells.Add(2, i + 1, title, headerXF);
             }
@@ -211,9 +211,9 @@ namespace MESWebSite.HttpHandlers
             int j = 0;
             foreach (var item in list)
             {
-                for (int i = 0; i < tileList.Count; i++)
+                for (int i = 0; i < titleList.Count; i++)
                 {
-                    ArrayList row = tileList[i];
+                    ArrayList row = titleList[i];
                     string field = (string)row[2];
                     string cell = GetModelValue(field, item);
                     cells.Add(3 + j, i + 1, cell);
@@ -235,37 +235,37 @@ namespace MESWebSite.HttpHandlers
             string inspectResult = Request.Params["inspectResult"];
             string barCode = Request.Params["barCode"];
 
-            InspectResultBLL xxbll = new InspectResultBLL();
-            List<InspectResultGroup> list = xxbll.SearchInfoAll(StartTime, EndTime, position, inspectResult, barCode);
+            InspectResultBLL bll = new InspectResultBLL();
+            List<InspectResultGroup> list = bll.SearchInfoAll(StartTime, EndTime, position, inspectResult, barCode);
 
             ArrayList al;
 
-            List<ArrayList> tileList = new List<ArrayList>();
-            al = new ArrayList { 25, "条码", "barcode" }; tileList.Add(al);
-            al = new ArrayList { 10, "A/B侧", "side" }; tileList.Add(al);
-            al = new ArrayList { 10, "位置", "position" }; tileList.Add(al);
-            al = new ArrayList { 10, "班次", "workClass" }; tileList.Add(al);
-            al = new ArrayList { 30, "产品信息", "productInfo" }; tileList.Add(al);
-            al = new ArrayList { 10, "生产模式", "productOption" }; tileList.Add(al);
-            al = new ArrayList { 10, "一次结果", "inspectResult_1" }; tileList.Add(al);
-            al = new ArrayList { 10, "一次缺陷位置", "damnPosition_1" }; tileList.Add(al);
-            al = new ArrayList { 30, "一次缺陷原因", "reason_1" }; tileList.Add(al);
-            al = new ArrayList { 20, "一次时间", "createTime_1" }; tileList.Add(al);
-            al = new ArrayList { 10, "二次结果", "inspectResult_2" }; tileList.Add(al);
-            al = new ArrayList { 10, "二次缺陷位置", "damnPosition_2" }; tileList.Add(al);
-            al = new ArrayList { 30, "二次缺陷原因", "reason_2" }; tileList.Add(al);
-            al = new ArrayList { 20, "二次时间", "createTime_2" }; tileList.Add(al);
-            al = new ArrayList { 10, "三次结果", "inspectResult_3" }; tileList.Add(al);
-            al = new ArrayList { 10, "三次缺陷位置", "damnPosition_3" }; tileList.Add(al);
-            al = new ArrayList { 30, "三次缺陷原因", "reason_3" }; tileList.Add(al);
-            al = new ArrayList { 20, "三次时间", "createTime_3" }; tileList.Add(al);
+            List<ArrayList> titleList = new List<ArrayList>();
+            al = new ArrayList { 25, "条码", "barcode" }; titleList.Add(al);
+            al = new ArrayList { 10, "A/B侧", "side" }; titleList.Add(al);
+            al = new ArrayList { 10, "位置", "position" }; titleList.Add(al);
+            al = new ArrayList { 10, "班次", "workClass" }; titleList.Add(al);
+            al = new ArrayList { 30, "产品信息", "productInfo" }; titleList.Add(al);
+            al = new ArrayList { 10, "生产模式", "productOption" }; titleList.Add(al);
+            al = new ArrayList { 10, "一次结果", "inspectResult_1" }; titleList.Add(al);
+            al = new ArrayList { 10, "一次缺陷位置", "damnPosition_1" }; titleList.Add(al);
+            al = new ArrayList { 30, "一次缺陷原因", "reason_1" }; titleList.Add(al);
+            al = new ArrayList { 20, "一次时间", "createTime_1" }; titleList.Add(al);
+            al = new ArrayList { 10, "二次结果", "inspectResult_2" }; titleList.Add(al);
+            al = new ArrayList { 10, "二次缺陷位置", "damnPosition_2" }; titleList.Add(al);
+            al = new ArrayList { 30, "二次缺陷原因", "reason_2" }; titleList.Add(al);
+            al = new ArrayList { 20, "二次时间", "createTime_2" }; titleList.Add(al);
+            al = new ArrayList { 10, "三次结果", "inspectResult_3" }; titleList.Add(al);
+            al = new ArrayList { 10, "三次缺陷位置", "damnPosition_3" }; titleList.Add(al);
+            al = new ArrayList { 30, "三次缺陷原因", "reason_3" }; titleList.Add(al);
+            al = new ArrayList { 20, "三次时间", "createTime_3" }; titleList.Add(al);
 
             NPOI.XSSF.UserModel.XSSFWorkbook hssfworkbook = new NPOI.XSSF.UserModel.XSSFWorkbook();
             NPOI.SS.UserModel.ISheet sheet1 = hssfworkbook.CreateSheet("Sheet1");
             NPOI.SS.UserModel.IRow row1 = sheet1.CreateRow(0);
-            for (int i = 0; i < tileList.Count; i++)
+            for (int i = 0; i < titleList.Count; i++)
             {
-                ArrayList row = tileList[i];
+                ArrayList row = titleList[i];
                 string title = (string)row[1];
                 row1.CreateCell(i).SetCellValue(title);
             }
@@ -275,9 +275,9 @@ namespace MESWebSite.HttpHandlers
             foreach (var item in list)
             {
                 NPOI.SS.UserModel.IRow rowtemp = sheet1.CreateRow(j);
-                for (int i = 0; i < tileList.Count; i++)
+                for (int i = 0; i < titleList.Count; i++)
                 {
-                    ArrayList row = tileList[i];
+                    ArrayList row = titleList[i];
                     string field = (string)row[2];
                     string cell = GetModelValue(field, item);
                     rowtemp.CreateCell(i).SetCellValue(cell);

@@ -227,13 +227,13 @@ namespace MESWebSite.Manage
         {
             try
             {
-                List<tb_InspectResult> resutlList = list
+                List<tb_InspectResult> resultList = list
                     .Where(p => side.Equals(p.side) && p.productInfo.Contains(partName))
                     .OrderByDescending(p => p.createTime).ToList();
 
                 List<string> listbarcode = new List<string>();
-                List<tb_InspectResult> resutlListNew = new List<tb_InspectResult>();
-                foreach (tb_InspectResult model in resutlList)
+                List<tb_InspectResult> resultListNew = new List<tb_InspectResult>();
+                foreach (tb_InspectResult model in resultList)
                 {
                     if (listbarcode.Contains(model.barcode))
                     {
@@ -242,13 +242,13 @@ namespace MESWebSite.Manage
                     else
                     {
                         listbarcode.Add(model.barcode);
-                        resutlListNew.Add(model);
+                        resultListNew.Add(model);
                     }
                 }
 
                 Dictionary<string, int> colorList = new Dictionary<string, int>();
 
-                foreach (tb_InspectResult model in resutlListNew)
+                foreach (tb_InspectResult model in resultListNew)
                 {
                     string productInfo = model.productInfo;
                     if (productInfo.Contains("，")) productInfo = productInfo.Substring(0, productInfo.IndexOf("，"));
@@ -271,7 +271,7 @@ namespace MESWebSite.Manage
                     categories.Add(kv.Key);
 
 
-                    double bl = ((double)kv.Value) / (resutlListNew.Count);
+                    double bl = (double)kv.Value / resultListNew.Count;
 
                     datas.Add(Math.Round(bl * 100, 2).ToString());
 
@@ -322,13 +322,13 @@ namespace MESWebSite.Manage
         #region 单击外观分析办法
         private static void BuildPieData(string side, string ProductName, string position, string reason, List<tb_InspectResult> list, ref List<AnalysisPieModel> listModel)
         {
-            List<tb_InspectResult> resutlList = list
+            List<tb_InspectResult> resultList = list
                                                     .Where(p => p.side.Equals(side) && p.position.Contains(position))
                                                     .ToList();
 
             List<string> tempAreas = new List<string>();
 
-            foreach (tb_InspectResult item in resutlList)
+            foreach (tb_InspectResult item in resultList)
             {
                 if (string.IsNullOrWhiteSpace(item.damnPosition))
                 {
@@ -356,7 +356,7 @@ namespace MESWebSite.Manage
             foreach (string area in tempAreas)
             {
                 PieDataModel pieModel = new PieDataModel();
-                pieModel.value = resutlList.Where(p => p.damnPosition != null && p.damnPosition.Split(';').Contains(area)).Count();
+                pieModel.value = resultList.Where(p => p.damnPosition != null && p.damnPosition.Split(';').Contains(area)).Count();
                 pieModel.name = area + "区";
                 datasModel.Add(pieModel);
             }

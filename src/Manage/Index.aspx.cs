@@ -10,17 +10,17 @@ namespace MESWebSite.Manage
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            string RealNmae = "";
+            string RealName = "";
             string UserID = "";
             if (Request.Cookies["LoginUserInfo"] != null)
             {
-                RealNmae = Request.Cookies["LoginUserInfo"]["RealName"].Trim();
+                RealName = Request.Cookies["LoginUserInfo"]["RealName"].Trim();
                 UserID = Request.Cookies["LoginUserInfo"]["UserID"].Trim();
             }
 
-            if (!string.IsNullOrWhiteSpace(RealNmae))
+            if (!string.IsNullOrWhiteSpace(RealName))
             {
-                lbl_UserName.Text = HttpUtility.UrlDecode(RealNmae, System.Text.Encoding.UTF8);
+                lbl_UserName.Text = HttpUtility.UrlDecode(RealName, System.Text.Encoding.UTF8);
                 txt_UserID.Text = UserID;
             }
             else

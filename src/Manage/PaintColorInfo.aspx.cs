@@ -151,16 +151,16 @@ namespace MESWebSite.Manage
                     try
                     {
                         #region 导入数据
-                        bool BB = list.Count > 0;
+                        bool res = list.Count > 0;
                         if (list.Count > 0)
                         {
                             foreach (tb_PaintColorInfo info1 in list)
                             {
-                                BB = b.AddInfo(info1) && BB;
+                                res = b.AddInfo(info1) && res;
                             }
                         }
 
-                        if (BB == true)
+                        if (res)
                         {
                             ClientScript.RegisterStartupScript(this.GetType(), "提示", "<script type='text/javascript'>$.messager.alert('提示','导入成功!', 'warning');</script>");
                         }
@@ -223,12 +223,12 @@ namespace MESWebSite.Manage
                 {
                 }
 
-                String strExecel = "select * from [" + tableName + "$]";
-                OleDbCommand myReader = new OleDbCommand(strExecel, oleDbConnection);
+                String strExcel = "select * from [" + tableName + "$]";
+                OleDbCommand myCommand = new OleDbCommand(strExcel, oleDbConnection);
 
-                OleDbDataAdapter myCmd = new OleDbDataAdapter(strExecel, oleDbConnection);
+                OleDbDataAdapter myAdapter = new OleDbDataAdapter(strExcel, oleDbConnection);
 
-                myCmd.Fill(ds, tableName);
+                myAdapter.Fill(ds, tableName);
                 oleDbConnection.Close();
                 dt = ds.Tables[tableName];
                 return dt;
