@@ -183,8 +183,8 @@ namespace MESWebSite.HttpHandlers
             }
 
             RowInfo rowInfo2 = new RowInfo();//修改行高
-            rowInfo2.RowHeight = (ushort)320;
-            rowInfo2.RowIndexStart = (ushort)(3);
+            rowInfo2.RowHeight = 320;
+            rowInfo2.RowIndexStart = 3;
             rowInfo2.RowIndexEnd = (ushort)(modelList.Count + 2);
             sheet1.AddRowInfo(rowInfo2);
             //表头
@@ -196,7 +196,7 @@ namespace MESWebSite.HttpHandlers
             //表头样式
             for (int i = 0; i < list.Count; i++)
                 cells.Add(1, (i + 1), "", xf1);
-            sheet1.Rows[(ushort)1].RowHeight = (ushort)(800);
+            sheet1.Rows[1].RowHeight = 800;
             cells.Add(1, 1, "喷涂入库统计", xf1);
             //表头列
             for (int i = 0; i < list.Count; i++)
@@ -206,7 +206,7 @@ namespace MESWebSite.HttpHandlers
                 cells.Add(2, (i + 1), text, xf2);
 
             }
-            sheet1.Rows[(ushort)2].RowHeight = (ushort)(360);
+            sheet1.Rows[2].RowHeight = 360;
             //数据
             int j = 0;
             foreach (StockInModel model in modelList)

@@ -115,7 +115,7 @@ namespace MESWebSite.Manage
 
                         if (temp != null && temp.Count > 0)
                         {
-                            double bl = ((double)(temp.Where(p => p.inspectResult.Equals("合格")).Count() / ((double)temp.Count)));
+                            double bl = temp.Where(p => p.inspectResult.Equals("合格")).Count() / (double)temp.Count;
 
                             datas.Add(Math.Round(bl * 100, 2).ToString());
                         }
@@ -135,7 +135,7 @@ namespace MESWebSite.Manage
 
                         if (temp != null && temp.Count > 0)
                         {
-                            double bl = ((double)(temp.Where(p => p.inspectResult.Equals("合格")).Count() / ((double)temp.Count)));
+                            double bl = temp.Where(p => p.inspectResult.Equals("合格")).Count() / (double)temp.Count;
 
                             datas.Add(Math.Round(bl * 100, 2).ToString());
                         }
@@ -156,7 +156,7 @@ namespace MESWebSite.Manage
 
                         if (temp != null && temp.Count > 0)
                         {
-                            double bl = ((double)(temp.Where(p => p.inspectResult.Equals("合格")).Count() / ((double)temp.Count)));
+                            double bl = temp.Where(p => p.inspectResult.Equals("合格")).Count() / (double)temp.Count;
 
                             datas.Add(Math.Round(bl * 100, 2).ToString());
                         }
