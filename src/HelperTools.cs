@@ -14,8 +14,7 @@ namespace MESWebSite
         public static List<Sys_Buttons> GetUserButtons(string menuID, string userID)
         {
             Sys_ButtonsService sbs = new Sys_ButtonsService();
-            List<Sys_Buttons> buttonlist = new List<Sys_Buttons>();
-            buttonlist = sbs.GetUserButtons(menuID, userID);
+            List<Sys_Buttons> buttonlist = sbs.GetUserButtons(menuID, userID);
             return buttonlist;
         }
 

@@ -65,8 +65,7 @@ namespace MESWebSite
                 if (userclass.Login(md))
                 {
 
-                    DataTable dt = new DataTable();
-                    dt = userclass.SearchUserInfoByUserName(md.Username);
+                    DataTable dt = userclass.SearchUserInfoByUserName(md.Username);
 
                     //重置连续失败次数
                     md.ErrTimes=0;
@@ -83,8 +82,7 @@ namespace MESWebSite
                 }
                 else
                 {
-                    DataTable dt = new DataTable();
-                    dt = userclass.SearchUserInfoByUserName(md.Username);
+                    DataTable dt = userclass.SearchUserInfoByUserName(md.Username);
 
                     if (dt!=null && dt.Rows.Count>0)
                     {

@@ -363,8 +363,7 @@ namespace MESWebSite.Manage
                 {
 
                 }
-                string strExcel = "";
-                strExcel = "select * from [" + (tableName ?? "").Replace("]", "") + "$]";
+                string strExcel = "select * from [" + (tableName ?? "").Replace("]", "") + "$]";
                 System.Data.OleDb.OleDbCommand myCommand = new System.Data.OleDb.OleDbCommand(strExcel, oledbConn);
                 System.Data.OleDb.OleDbDataAdapter myAdapter = new System.Data.OleDb.OleDbDataAdapter(strExcel, oledbConn);
                 myAdapter.Fill(myDataSet, tableName);

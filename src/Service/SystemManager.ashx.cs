@@ -40,12 +40,11 @@ namespace MESWebSite.Service
 
         public void GetMenuJson(HttpContext context)
         {
-            string username = "";
-            username = context.Request.Params["userID"].ToString().Trim();
-            if (username != context.User.Identity.Name) throw new HttpException(403, "只能查看本人的菜单");
+            string userID = context.Request.Params["userID"].ToString().Trim();
+            if (userID != context.User.Identity.Name) throw new HttpException(403, "只能查看本人的菜单");
 
             Sys_NavMenuService service = new Sys_NavMenuService();
-            List<Sys_NavMenuInfo> NavMenulist = service.BuilderLeftMenu(username);
+            List<Sys_NavMenuInfo> NavMenulist = service.BuilderLeftMenu(userID);
             var jsonSerializerStr = JsonConvert.SerializeObject(NavMenulist);
             string result = "{\"success\":" + true.ToString().ToLower() + ",\"message\":\"" + "" + "\",\"data\":" + jsonSerializerStr + "}";
             context.Response.Write(result);
