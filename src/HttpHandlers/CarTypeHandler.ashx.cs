@@ -26,13 +26,11 @@ namespace MESWebSite.HttpHandlers {
 
         protected override void QueryList()
         {
-            string page = StringHelper.DefaultValue(GetParam("page"), "0");
-            string rows = StringHelper.DefaultValue(GetParam("rows"), "15");
             string CarTypeName = GetParam("CarTypeName");
             string ManufacturerID = GetParam("ManufacturerID");
 
             CarTypeBLL bll = new CarTypeBLL();
-            Response.Write(bll.SearchInfoAll(page, rows, CarTypeName, ManufacturerID));
+            Response.Write(bll.SearchInfoAll(Page, Rows, CarTypeName, ManufacturerID));
             Response.End();
         }
 

@@ -88,12 +88,10 @@ namespace MESWebSite.HttpHandlers
         /// </summary>
         protected override void QueryList()
         {
-            string page = StringHelper.DefaultValue(GetParam("page"), "0");
-            string rows = StringHelper.DefaultValue(GetParam("rows"), "15");
             string ManufacturerName = GetParam("ManufacturerName");
 
             ManufactureBLL objBLL = new ManufactureBLL();
-            Response.Write(objBLL.SearchInfoAll(page, rows, ManufacturerName));
+            Response.Write(objBLL.SearchInfoAll(Page, Rows, ManufacturerName));
             Response.End();
         }
     }

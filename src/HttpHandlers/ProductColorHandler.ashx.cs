@@ -46,12 +46,10 @@ namespace MESWebSite.HttpHandlers
 
         protected override void QueryList()
         {
-            string page = StringHelper.DefaultValue(GetParam("page"), "0");
-            string rows = StringHelper.DefaultValue(GetParam("rows"), "15");
             string ProductID = GetParam("ProductID");
             string ColorID = GetParam("ColorID");
             ProductColorBLL bll = new ProductColorBLL();
-            Response.Write(bll.SearchInfoAll(page, rows, ProductID, ColorID));
+            Response.Write(bll.SearchInfoAll(Page, Rows, ProductID, ColorID));
             Response.End();
         }
     }

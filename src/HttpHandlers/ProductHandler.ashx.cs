@@ -33,24 +33,13 @@ namespace MESWebSite.HttpHandlers
 
         protected override void QueryList()
         {
-            string page = Request.Params["page"];
-            string rows = Request.Params["rows"];
             string StockNo = Request.Params["StockNo"];
             string ProductName = Request.Params["ProductName"];
             string PartNo = Request.Params["PartNo"];
             string ProductTypeID = Request.Params["ProductTypeID"];
 
-            if (string.IsNullOrEmpty(page))
-            {
-                page = "0";
-            }
-            if (string.IsNullOrEmpty(rows))
-            {
-                rows = "15";
-            }
-
             ProductBLL bll = new ProductBLL();
-            Response.Write(bll.SearchInfoAll(page, rows, StockNo, ProductTypeID, ProductName, PartNo));
+            Response.Write(bll.SearchInfoAll(Page, Rows, StockNo, ProductTypeID, ProductName, PartNo));
             Response.End();
         }
 
